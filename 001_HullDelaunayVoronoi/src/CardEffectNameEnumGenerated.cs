@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty placeholder component for a generated name list.
+/// </summary>
+public class CardEffectNameEnumGenerated : MonoBehaviour
+{
+    public CardEffectNameEnumGenerated()
+    {
+    }
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

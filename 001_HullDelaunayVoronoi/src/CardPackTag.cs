@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// An empty component with no behaviour of its own.
+/// </summary>
+public class CardPackTag : MonoBehaviour
+{
+    private void Start()
+    {
+        
+    }
+
+    private void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty placeholder component for a generated name list.
+/// </summary>
+public class Condition_CardTagNameEnumGenerated : MonoBehaviour
+{
+    public Condition_CardTagNameEnumGenerated()
+    {
+    }
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+[Serializable]
+public class TranslationSheet_Original : ScriptableObject
+{
+    public TranslationSheet_OriginalData[] dataArray;
+	
+    [HideInInspector]
+    [SerializeField]
+    public string SheetName = string.Empty;
+	
+    [HideInInspector]
+    [SerializeField]
+
+    public string WorksheetName = string.Empty;
+
+    /// <summary>
+    /// Swaps a missing array for an empty one, so loops over dataArray need no null check.
+    /// </summary>
+    private void OnEnable()
+    {
+        if (dataArray == null)
+        {
+            dataArray = new TranslationSheet_OriginalData[0];
+        }
+    } // OnEnable()
+	
+} // TranslationSheet_Original
