@@ -241,19 +241,3 @@ public class AmazonManager : MonoBehaviour {
     }
     #endregion
 }
-
-public class SteamTableClass
-{
-    [DynamoDBHashKey]
-    public string SteamID { get; set; }
-    public string Password { get; set; }
-    public int IsUsed { get; set; }
-
-
-    public SteamTableClass()
-    {
-        SteamID = "-1";
-        Password = "-1";
-        IsUsed = -1;
-    }
-}

@@ -27,9 +27,9 @@ public class Cancel : Card
         // cancelled.
         if (enemy.nowCastingCard == null) { return; }
         if (enemy.nowCastingCard.CheckTag(CardTag.Stealth)) { return; }
-        // CardType.None means any cast can be cancelled; otherwise the cast must match targetType
+        // CardType.Null means any cast can be cancelled; otherwise the cast must match targetType
         // in either of its two type fields.
-        if (targetType != CardType.None)
+        if (targetType != CardType.Null)
         {
             if (enemy.nowCastingCard != null)
             {

@@ -1521,6 +1521,7 @@ public class Card : MonoBehaviour
     {
         No,
         Player,
-        Slot
+        Slot,
+        Buff
     }
 }

@@ -286,7 +286,7 @@ public class CardInfo : MonoBehaviour
         {
             if(type == CardInfoType.DeckEdit_Slot)
             {
-                if(slot.cardType == Card.CardType.Story)
+                if(slot.cardType == CardType.Story)
                 {
                     InsEffect(effect_outFrontFolder, CardEffectNameEnum.CardEffect_12_CardStoryLock);
                 }
@@ -335,7 +335,7 @@ public class CardInfo : MonoBehaviour
             nameText.color = CardManager.instance.tierColorList[card.tier];
         }
 
-        if(card.tier == -1 || card.passiveType != Card.PassiveType.Normal)
+        if(card.tier == -1 || card.passiveType != Card.PassiveType.No)
         {
             castManyText.text = string.Empty;
 
@@ -356,7 +356,7 @@ public class CardInfo : MonoBehaviour
         {
             stackManyText.gameObject.SetActive(false);
         }
-        if (card.passiveType != Card.PassiveType.Normal)
+        if (card.passiveType != Card.PassiveType.No)
         {
             passiveTypeText.gameObject.SetActive(true);
         }
@@ -395,7 +395,7 @@ public class CardInfo : MonoBehaviour
 
 
         CastManyImageSync();
-        if (card.passiveType == Card.PassiveType.Normal)
+        if (card.passiveType == Card.PassiveType.No)
         {
             if (card.tier != -1)
             {
@@ -746,7 +746,7 @@ public class CardInfo : MonoBehaviour
         {
             return;
         }
-        if(card.tier == -1 || card.passiveType != Card.PassiveType.Normal)
+        if(card.tier == -1 || card.passiveType != Card.PassiveType.No)
         {
             // castManyImageList is indexed using castManyAnimList.Count, so both lists must be the
             // same length.
@@ -993,7 +993,7 @@ public class CardInfo : MonoBehaviour
                 {
                     if(SituationManager.instance.nowSituation.choiceList[i].CheckAble(card))
                     {
-                        if(SituationManager.instance.nowSituation.choiceList[i].cardEffect != CardEffectNameEnum.CardEffect_Blank)
+                        if(SituationManager.instance.nowSituation.choiceList[i].cardEffect != CardEffectNameEnum.Null)
                         {
                             InsEffect(effect_backFolder, SituationManager.instance.nowSituation.choiceList[i].cardEffect);
                             break;

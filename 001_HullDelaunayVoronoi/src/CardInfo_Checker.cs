@@ -40,7 +40,7 @@ public class CardInfo_Checker : MonoBehaviour,
             case CheckerType.CardBack:
                 // Only the front card (orderIndex 0) of a placed card opens its slot, and only
                 // while no slot selection is running.
-                if (cardInfo.type == CardInfo.CardInfoType.CardPut && cardInfo.card.orderIndex == 0)
+                if (cardInfo.type == CardInfo.CardInfoType.Game_Slot && cardInfo.card.orderIndex == 0)
                 {
                     if (!GameSceneManager.instance.isSlotSelectNow) // slotselectnow는 슬롯이 선택되어 있을 때만 풀림
                     {
@@ -52,7 +52,7 @@ public class CardInfo_Checker : MonoBehaviour,
                 // the wrong one.
                 if (GameSceneManager.instance.isEffectNow == false)
                 {
-                    if (cardInfo.type == CardInfo.CardInfoType.CardPut)
+                    if (cardInfo.type == CardInfo.CardInfoType.Game_Slot)
                     {
                         if (cardInfo.isFirstNow)
                         {
@@ -87,7 +87,7 @@ public class CardInfo_Checker : MonoBehaviour,
         switch (type)
         {
             case CheckerType.CardBack:
-                if (cardInfo.type == CardInfo.CardInfoType.CardPut)
+                if (cardInfo.type == CardInfo.CardInfoType.Game_Slot)
                 {
                     // Feedback and timeline preview start only when the pointer moves to a
                     // different card; re-entering the same card does nothing but keep

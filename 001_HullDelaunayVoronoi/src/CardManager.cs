@@ -500,7 +500,7 @@ public class CardManager : MonoBehaviour
     /// Colours or swaps in icons for every listed keyword. With half alpha, coloured words are set
     /// to 50% alpha and "&lt;alpha=#80&gt;" dims the text that follows.
     /// </summary>
-    public string Specialize(string text, bool isIconHalfAlpha)
+    public string Specialize(string text, bool isIconHalfAlpha = false)
     {
         for (int i = 0; i < specialList.Count; i++)
         {

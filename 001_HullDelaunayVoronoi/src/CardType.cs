@@ -14,4 +14,5 @@ public enum CardType
     C,
     A_random,
     D_random,
+    Story,
 }

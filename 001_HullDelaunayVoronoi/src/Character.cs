@@ -816,7 +816,7 @@ public class Character : MonoBehaviour
 
         // If exactly one of the two cards has the Virus tag, the new card moves to the other side.
         // In that case the position is looked up in the enemy's slot with the same slot index.
-        if (tempCard.passiveType == Card.PassiveType.None && (fromCard.CheckTag(CardTag.Virus) ^ tempCard.CheckTag(CardTag.Virus)))
+        if (tempCard.passiveType == Card.PassiveType.No && (fromCard.CheckTag(CardTag.Virus) ^ tempCard.CheckTag(CardTag.Virus)))
         {
             if (changeAnimIndex == -1)
             {
@@ -882,7 +882,7 @@ public class Character : MonoBehaviour
                 tempCard.gameObject.transform.SetParent(fromCard.owner.cardFolder_Slot.transform);
             }
 
-            if (tempCard.passiveType == Card.PassiveType.None && (fromCard.CheckTag(CardTag.Virus) ^ tempCard.CheckTag(CardTag.Virus)))
+            if (tempCard.passiveType == Card.PassiveType.No && (fromCard.CheckTag(CardTag.Virus) ^ tempCard.CheckTag(CardTag.Virus)))
             {
                 fromCard.enemy.cardListList_Slot[fromCard.slotIndex].cardList.Insert(changeAnimIndex, tempCard);
             }
@@ -936,7 +936,7 @@ public class Character : MonoBehaviour
             ConditionManager.instance.RemovePassive(fromCard);
         }
 
-        if (tempCard.passiveType == Card.PassiveType.None)
+        if (tempCard.passiveType == Card.PassiveType.No)
         {
             if (!isVirtual)
             {

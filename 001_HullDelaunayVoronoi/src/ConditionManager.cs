@@ -227,7 +227,7 @@ public class ConditionManager : MonoBehaviour
     /// <summary>
     /// Unlike GetConditionName, this method has no bounds check, so an index past the sheet throws.
     /// </summary>
-    public string GetDescription(int index, bool isPlayer, bool isLeftside)
+    public string GetDescription(int index, bool isPlayer, bool isLeftside = true)
     {
         if (conditionList.Exists(
             delegate (Condition a) {

@@ -31,7 +31,7 @@ public class Condition_Cooldown : Condition // 명시된 카드가 턴에 사용
 
         // A regular main card counts once it is in the owner's usedCardList; a player passive
         // counts once isUsed is set, and any other passive type never counts.
-        if (card.mainCard.passiveType == Card.PassiveType.None)
+        if (card.mainCard.passiveType == Card.PassiveType.No)
         {
             if (card.owner.usedCardList.Exists(
                     delegate(Card a)

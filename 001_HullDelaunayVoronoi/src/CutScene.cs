@@ -30,7 +30,7 @@ public class CutScene : MonoBehaviour
     }
     void Start()
     {
-        if(bgm != BGMNameEnum.NULL)
+        if(bgm != BGMNameEnum.Null)
         {
             SoundManager.instance.InsBGM(bgm,SoundManager.BGMType.BGM_Map,true);
         }

@@ -10,7 +10,8 @@ public class Damage : Card
 		Basic,
         True,
         Lifesteal,
-        Burn
+        Burn,
+        Null
 	}
     public bool toOwner;
     public bool toTarget;

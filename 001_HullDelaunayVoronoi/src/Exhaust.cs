@@ -22,7 +22,7 @@ public class Exhaust : Card
     /// </summary>
     public override void Work()
     {
-        if (passiveType == PassiveType.None)
+        if (passiveType == PassiveType.No)
         {
             owner.cardListList_Slot[slotIndex].cardList.Remove(this);
         }

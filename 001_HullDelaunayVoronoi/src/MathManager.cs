@@ -701,7 +701,7 @@ public class MathManager : MonoBehaviour
             tempScore = 0f;
             tempTotalScore = 0f;
             checkDmgCard = false;
-            if(cardList_Original[i].passiveType != PassiveType.False){
+            if(cardList_Original[i].passiveType != Card.PassiveType.No){
                 continue;
             }
             if(cardList_Original[i].tier == -1){
@@ -860,7 +860,7 @@ public class MathManager : MonoBehaviour
             tempScore = 0f;
             tempTotalScore = 0f;
             castingFctr = CastingFactor(cardList_Original[i], cardList_Original[i].castCondition);
-            if(cardList_Original[i].passiveType != PassiveType.False){
+            if(cardList_Original[i].passiveType != Card.PassiveType.No){
                 continue;
             }
             if(cardList_Original[i].tier == -1){
@@ -923,7 +923,7 @@ public class MathManager : MonoBehaviour
 
         for(int i = 0; i < cardList_Original.Count; i++){
             castingFctr = CastingFactor(cardList_Original[i], cardList_Original[i].castCondition);
-            if(cardList_Original[i].passiveType != PassiveType.False){
+            if(cardList_Original[i].passiveType != Card.PassiveType.No){
                 continue;
             }
             if(cardList_Original[i].tier == -1){
@@ -993,7 +993,7 @@ public class MathManager : MonoBehaviour
 
        for(int i = 0; i < cardList_Original.Count; i++)
         {
-            if(cardList_Original[i].passiveType != PassiveType.False)
+            if(cardList_Original[i].passiveType != Card.PassiveType.No)
             {
                 continue;
             }
@@ -1083,7 +1083,7 @@ public class MathManager : MonoBehaviour
             cancelTempDown = 0f;
             castingFctr = CastingFactor(cardList_Original[i],cardList_Original[i].castCondition);
             castTime1 = Mathf.Min(cardList_Original[i].castTime, 9);
-            if(cardList_Original[i].passiveType != PassiveType.False){
+            if(cardList_Original[i].passiveType != Card.PassiveType.No){
                 continue;
             }
             if(cardList_Original[i].tier == -1){
@@ -1122,7 +1122,7 @@ public class MathManager : MonoBehaviour
                     {
                         tempScore += cancelD3Count;
                     }
-                    if((cardList_Original[i] as Cancel).targetType == CardType.False)
+                    if((cardList_Original[i] as Cancel).targetType == CardType.Null)
                     {
                         tempScore += cancelValue;
                     }
@@ -1165,7 +1165,7 @@ public class MathManager : MonoBehaviour
                             cancelTempUp += cancelD3Count * D3Prop;
                             cancelTempDown += D3Prop;
                         }
-                        if((cardList_Original[i].lineList[j].card as Cancel).targetType == CardType.False)
+                        if((cardList_Original[i].lineList[j].card as Cancel).targetType == CardType.Null)
                         {
                             tempScore += cancelValue;
                         }

@@ -1122,7 +1122,7 @@ public class SaveLoadManager : MonoBehaviour
     /// Each of the four streams appends to its own key prefix with its own count, so the order of
     /// presses is kept for replay.
     /// </summary>
-    public void SavePressed(bool isPlayer, bool isSelect, int index)
+    public void SavePressed(bool isPlayer, bool isSelect = false, int index = -1)
     {
         if (isLoading) return;
         if (isTraining) return;

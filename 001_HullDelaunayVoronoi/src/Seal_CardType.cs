@@ -56,7 +56,7 @@ public class Seal_CardType : Seal
     {
         index = UnityEngine.Random.Range(0, ableList.Count);
 
-        if (ableList[index] == CardType.Colorless)
+        if (ableList[index] == CardType.C)
         {
             RandIndex();
         }

@@ -43,7 +43,7 @@ public class SituationHelper_SlotType : SituationHelper
 
         // Changing an already typed slot first returns its cards to the inventory, then also any
         // card in other slots that no longer fits its slot type.
-        if (GameSceneManager.instance.player.slotDataList[GameSceneManager.instance.nowSlot.index].cardType != CardType.NULL)
+        if (GameSceneManager.instance.player.slotDataList[GameSceneManager.instance.nowSlot.index].cardType != CardType.Null)
         {
             GameSceneManager.instance.deckEdit.Setting();
             // Loops run from the end because SlotToInventory can remove the card from the list
@@ -100,7 +100,7 @@ public class SituationHelper_SlotType : SituationHelper
         bool isFull = true;
         for (int i = 0; i < 5; i++)
         {
-            if(GameSceneManager.instance.player.slotDataList[i].cardType == CardType.NULL)
+            if(GameSceneManager.instance.player.slotDataList[i].cardType == CardType.Null)
             {
                 isFull = false;
             }

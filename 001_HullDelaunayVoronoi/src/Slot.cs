@@ -242,7 +242,7 @@ public class Slot : MonoBehaviour
         {
             if (slotIcon != null)
             {
-                if (GameSceneManager.instance.player.slotDataList[index].cardType == CardType.NULL)
+                if (GameSceneManager.instance.player.slotDataList[index].cardType == CardType.Null)
                 {
                     // An untyped slot hides its icon with a fully clear colour.
                     slotIcon.color = new Color(0, 0, 0, 0);
@@ -254,7 +254,7 @@ public class Slot : MonoBehaviour
                 }
             }
 
-            if (cardType != CardType.NULL)
+            if (cardType != CardType.Null)
             {
                 for (int i = 0; i < backImageList.Count; i++)
                 {
@@ -274,7 +274,7 @@ public class Slot : MonoBehaviour
         }
 
         // An empty typed slot shows the basic card in the first info.
-        if (cardList.Count == 0 && cardType != CardType.NULL)
+        if (cardList.Count == 0 && cardType != CardType.Null)
         {
             InsCard_Basic();
             cardInfoList[0].card = card_Basic;
@@ -350,7 +350,7 @@ public class Slot : MonoBehaviour
                 switch (cardList.Count)
                 {
                     case 0:
-                        if (cardType == CardType.NULL)
+                        if (cardType == CardType.Null)
                         {
                             backAnim.SetTrigger("0");
                         }
@@ -417,7 +417,7 @@ public class Slot : MonoBehaviour
     {
         // A press is ignored when untyped, when the timeline time is 0, off turn, already queued,
         // or passed.
-        if (cardType == CardType.NULL)
+        if (cardType == CardType.Null)
         {
             return;
         }

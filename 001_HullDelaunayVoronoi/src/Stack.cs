@@ -36,7 +36,7 @@ public class Stack : Card
         {
             case StackTo.mainCard:
                 mainCard.stack += amount;
-                if (mainCard.passiveType != PassiveType.None)
+                if (mainCard.passiveType != PassiveType.No)
                 {
                     ConditionManager.instance.PassiveSync(mainCard);
                 }
@@ -45,7 +45,7 @@ public class Stack : Card
                 for (int i = 0; i < owner.cardListList_Slot[slotIndex].cardList.Count; i++)
                 {
                     owner.cardListList_Slot[slotIndex].cardList[i].stack += amount;
-                    if (owner.cardListList_Slot[slotIndex].cardList[i].passiveType != PassiveType.None)
+                    if (owner.cardListList_Slot[slotIndex].cardList[i].passiveType != PassiveType.No)
                     {
                         ConditionManager.instance.PassiveSync(owner.cardListList_Slot[slotIndex].cardList[i]);
                     }
@@ -57,7 +57,7 @@ public class Stack : Card
                 for (int i = 0; i < selectInfo.selectedSlot.cardList.Count; i++)
                 {
                     selectInfo.selectedSlot.cardList[i].stack += amount;
-                    if (selectInfo.selectedSlot.cardList[i].passiveType != PassiveType.None)
+                    if (selectInfo.selectedSlot.cardList[i].passiveType != PassiveType.No)
                     {
                         ConditionManager.instance.PassiveSync(selectInfo.selectedSlot.cardList[i]);
                     }
@@ -69,7 +69,7 @@ public class Stack : Card
                     for (int j = 0; j < owner.cardListList_Slot[i].cardList.Count; j++)
                     {
                         owner.cardListList_Slot[i].cardList[j].stack += amount;
-                        if (owner.cardListList_Slot[i].cardList[j].passiveType != PassiveType.None)
+                        if (owner.cardListList_Slot[i].cardList[j].passiveType != PassiveType.No)
                         {
                             ConditionManager.instance.PassiveSync(owner.cardListList_Slot[i].cardList[j]);
                         }

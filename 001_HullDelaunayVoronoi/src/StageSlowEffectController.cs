@@ -63,7 +63,7 @@ public class StageSlowEffectController : MonoBehaviour
         Animator[] animators = gameObject.GetComponentsInChildren<Animator>();
         for (int i = 0; i < animators.Length; i++)
         {
-            if (animators[i] == this)
+            if (animators[i] == anim)
             {
                 continue;
             }

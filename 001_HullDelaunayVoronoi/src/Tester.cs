@@ -398,7 +398,7 @@ public class Tester : MonoBehaviour
 
 
         // This file is appended to across runs; FromExcel later reads it back.
-        string filePath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + @"/Test.csv"; //바탕화면에다가 기록한다.
+        string filePath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + @"/Test.csv"; //바탕화면에다가 기록한다.
 
         string line = string.Empty;
 
@@ -418,7 +418,7 @@ public class Tester : MonoBehaviour
 
     public void ToExcel_Tested()
     {
-        string filePath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + @"/Analysis.csv"; //바탕화면에다가 기록한다.
+        string filePath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + @"/Analysis.csv"; //바탕화면에다가 기록한다.
         string result = string.Empty;
 
         // The file is deleted and then appended to, so each run produces a fresh file.
@@ -446,7 +446,7 @@ public class Tester : MonoBehaviour
 
     public void ToExcel_DeepTested()
     {
-        string filePath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + @"/DeepAnalysis.csv"; //바탕화면에다가 기록한다.
+        string filePath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + @"/DeepAnalysis.csv"; //바탕화면에다가 기록한다.
         string result = string.Empty;
 
         if (File.Exists(filePath)) File.Delete(filePath); //덮어씌우는게 아니라, 한 번 날리고 한다.
@@ -522,7 +522,7 @@ public class Tester : MonoBehaviour
     public void FromExcel()
     {
 
-        string filePath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + @"/Test.csv"; //바탕화면에다가 기록한다.
+        string filePath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + @"/Test.csv"; //바탕화면에다가 기록한다.
 
         StreamReader file = File.OpenText(filePath);
 
@@ -711,7 +711,7 @@ public class Tester : MonoBehaviour
 
     public void ToExcel_Enemy()
     {
-        string filePath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + @"/EnemyTest.csv"; //바탕화면에다가 기록한다.
+        string filePath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop) + @"/EnemyTest.csv"; //바탕화면에다가 기록한다.
         string result = string.Empty;
 
         StreamWriter file = File.AppendText(filePath);

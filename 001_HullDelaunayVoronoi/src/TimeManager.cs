@@ -427,7 +427,7 @@ public class TimeManager : MonoBehaviour
             {
                 character.nowCastingCard = card;
             }
-            if (card.castTime_Pure > 0 || card.passiveType == PassiveType.Buff)
+            if (card.castTime_Pure > 0 || card.passiveType == Card.PassiveType.Buff)
             {
                 card.CastManySpend(); 
             }

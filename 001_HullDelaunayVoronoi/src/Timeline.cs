@@ -224,7 +224,7 @@ public class Timeline : MonoBehaviour
     }
 
     //현재 타임라인 시간인지 인식
-    public int GetTargetIndex(bool isPlayer, int turnAfter , bool isFromBack)
+    public int GetTargetIndex(bool isPlayer, int turnAfter , bool isFromBack = false)
     {
         // Returns the index of the first unused second of the isPlayer side's turnAfter-th turn;
         // with isFromBack it returns the last second before the following opposing turn. Returns
@@ -428,7 +428,7 @@ public class Timeline : MonoBehaviour
     }
 
     //시간초 까지 밂
-    public void PushRight_After(bool isPlayer, int turnAfter, int secondMany, bool isFromBack)
+    public void PushRight_After(bool isPlayer, int turnAfter, int secondMany, bool isFromBack = false)
     {
         int targetIndex = GetTargetIndex(isPlayer, turnAfter, isFromBack);
         for (int a = targetIndex ; a< secondBlockList.Count; a++)
@@ -452,7 +452,7 @@ public class Timeline : MonoBehaviour
         }
     }
     //시간초 까지 당김
-    public void PushLeft_To(bool isPlayer, int turnAfter, bool isFromBack)
+    public void PushLeft_To(bool isPlayer, int turnAfter, bool isFromBack = false)
     {
 
         // Moves each selected block into targetIndex+a, clamped to the list end, and animates it
@@ -489,7 +489,7 @@ public class Timeline : MonoBehaviour
 
     }
 
-    public void PushRight_To(bool isPlayer, int turnAfter, bool isFromBack)
+    public void PushRight_To(bool isPlayer, int turnAfter, bool isFromBack = false)
     {
         // Missing or overflowing turns send the selection to the end of the list.
         int targetIndex = GetTargetIndex(isPlayer, turnAfter, isFromBack);
@@ -594,7 +594,7 @@ public class Timeline : MonoBehaviour
     /// marker, if any, is always the turn's last second, e.g. secondMany 3 gives normal, normal,
     /// marker.
     /// </summary>
-    public void AddTime(bool isPlayer, int secondAfter, int secondMany, bool isBaseTurn)
+    public void AddTime(bool isPlayer, int secondAfter, int secondMany, bool isBaseTurn = false)
     {
         if(secondAfter == -1)
         {
@@ -714,7 +714,7 @@ public class Timeline : MonoBehaviour
     /// Counts the side's unused seconds from the first unused one up to the first opposing second;
     /// if the other side is up first it returns 0. turnAfter other than 0 always gives 0.
     /// </summary>
-    public int GetTime(bool isPlayer , int turnAfter)
+    public int GetTime(bool isPlayer , int turnAfter = 0)
     {
         int secondCount = 0;
         bool isPlayerAppeared = false;

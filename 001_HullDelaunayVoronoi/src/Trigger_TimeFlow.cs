@@ -44,9 +44,9 @@ public class Trigger_TimeFlow : Trigger
     }
 
     /// <summary>
-    /// Not an override of Message_TurnEnd(bool); it removes the centre card for the player only.
+    /// Delivered by ConditionManager at every turn end; removes the centre card unless the owner is virtual.
     /// </summary>
-    public void Message_TurnEnd()
+    public override void Message_TurnEnd(bool _isPlayer)
     {
         if (card == null)
         {

@@ -79,7 +79,7 @@ namespace UnityEngine.UI.Extensions
 
         public void InsEnvironment()
         {
-            if (environmentEnum != EnvironmentNameEnum.EnvironmentName_Empty)
+            if (environmentEnum != EnvironmentNameEnum.Null)
             {
                 // The prefab path is built from the enum name, so each environment value needs a
                 // prefab with the same name under Resources/Environments.
