@@ -1,0 +1,9 @@
+// Supplies the game's original-card name list, which the repository lacks; its members name card prefabs and come with them.
+/// <summary>
+/// CardManager.MakeIndexList skips position 0 and reads the sheet index from part [2] of each
+/// later name (Card_Original_&lt;index&gt;_T&lt;tier&gt;_&lt;Name&gt;). No member may be -1.
+/// </summary>
+public enum Card_OriginalNameEnum
+{
+    Null = 0,
+}

@@ -1,0 +1,61 @@
+// Stand-in for UnityEngine.Camera (engine not available here): renders nothing. Screen and world
+// points are related by a fixed orthographic view centred on the camera (10 world units tall).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class Camera : Behaviour
+    {
+        private const float ViewHeight = 10f;
+
+        private static readonly List<Camera> s_All = new List<Camera>();
+        private static Camera s_Main;
+
+        private RenderTexture m_TargetTexture;
+
+        public Camera()
+        {
+            s_All.Add(this);
+        }
+
+        // The host may set it (stand-in only); otherwise the first live, active and enabled camera.
+        public static Camera main
+        {
+            get
+            {
+                if (s_Main != null)
+                {
+                    return s_Main;
+                }
+                s_All.RemoveAll(c => c == null);
+                return s_All.Find(c => c.isActiveAndEnabled);
+            }
+            set { s_Main = value; }
+        }
+
+        public RenderTexture targetTexture
+        {
+            get { return m_TargetTexture; }
+            set { m_TargetTexture = value; }
+        }
+
+        public void Render()
+        {
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 eye = transform.position;
+            float scale = Screen.height / ViewHeight;
+            return new Vector3((position.x - eye.x) * scale + Screen.width / 2f, (position.y - eye.y) * scale + Screen.height / 2f, position.z - eye.z);
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            Vector3 eye = transform.position;
+            float scale = Screen.height / ViewHeight;
+            return new Vector3((position.x - Screen.width / 2f) / scale + eye.x, (position.y - Screen.height / 2f) / scale + eye.y, position.z + eye.z);
+        }
+    }
+}
