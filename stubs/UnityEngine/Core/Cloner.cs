@@ -181,7 +181,7 @@ namespace UnityEngine
             if (type.IsArray)
             {
                 Type element = type.GetElementType();
-                if (type.GetArrayRank() != 1)
+                if (type.GetArrayRank() != 1 || !IsCopyableType(element))
                 {
                     return false;
                 }
@@ -205,6 +205,10 @@ namespace UnityEngine
             }
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
+                if (!IsCopyableType(type.GetGenericArguments()[0]))
+                {
+                    return false;
+                }
                 IList list = (IList)value;
                 IList result = (IList)Activator.CreateInstance(type);
                 foreach (object element in list)
@@ -223,6 +227,24 @@ namespace UnityEngine
                 return true;
             }
             return false;
+        }
+
+        // Element types a copied array or list may hold (others leave the field as it was).
+        private static bool IsCopyableType(Type type)
+        {
+            if (type.IsValueType || type == typeof(string) || typeof(Object).IsAssignableFrom(type))
+            {
+                return true;
+            }
+            if (type.IsArray)
+            {
+                return type.GetArrayRank() == 1 && IsCopyableType(type.GetElementType());
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                return IsCopyableType(type.GetGenericArguments()[0]);
+            }
+            return IsPlainSerializable(type);
         }
 
         private static bool IsPlainSerializable(Type type)

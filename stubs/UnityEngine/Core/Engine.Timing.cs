@@ -51,7 +51,7 @@ namespace UnityEngine
             s_Frame++;
             s_UnscaledTime += FrameStep;
             s_DeltaTime = (float)(FrameStep * s_TimeScale);
-            s_Time += s_DeltaTime;
+            s_Time += FrameStep * s_TimeScale;
             Input.BeginFrame();
             s_InFrame = true;
             try

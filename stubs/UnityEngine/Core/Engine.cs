@@ -219,12 +219,13 @@ namespace UnityEngine
             {
                 return;
             }
-            Transform t = go.transform;
-            while (t.m_Parent != null)
+            // As in the engine, only a root object can be kept.
+            if (go.transform.m_Parent != null)
             {
-                t = t.m_Parent;
+                Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects: " + go.name);
+                return;
             }
-            t.m_GameObject.m_KeepOnLoad = true;
+            go.m_KeepOnLoad = true;
         }
 
         // ---- components ----

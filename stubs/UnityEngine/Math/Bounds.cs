@@ -1,14 +1,9 @@
 // Stand-in for UnityEngine.Bounds (engine not available here): an axis-aligned box of which the
-// game only reads the size; the centre is accepted by the constructor and not kept.
+// game only reads the size; no sprite has real bounds here, so it stays zero.
 namespace UnityEngine
 {
     public struct Bounds
     {
-        public Bounds(Vector3 center, Vector3 size)
-        {
-            this.size = size;
-        }
-
         public Vector3 size { get; }
     }
 }

@@ -30,47 +30,6 @@ namespace UnityEngine
             return qy * qx * qz;
         }
 
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                // Rotation matrix entries of R = Ry * Rx * Rz.
-                double m12 = 2.0 * (y * z - w * x);
-                double m02 = 2.0 * (x * z + w * y);
-                double m22 = 1.0 - 2.0 * (x * x + y * y);
-                double m10 = 2.0 * (x * y + w * z);
-                double m11 = 1.0 - 2.0 * (x * x + z * z);
-                double sx = Math.Max(-1.0, Math.Min(1.0, -m12));
-                double ax = Math.Asin(sx);
-                double ay;
-                double az;
-                if (Math.Abs(sx) < 0.999999)
-                {
-                    ay = Math.Atan2(m02, m22);
-                    az = Math.Atan2(m10, m11);
-                }
-                else
-                {
-                    double m00 = 1.0 - 2.0 * (y * y + z * z);
-                    double m20 = 2.0 * (x * z - w * y);
-                    ay = Math.Atan2(-m20, m00);
-                    az = 0.0;
-                }
-                return new Vector3(Wrap(ax), Wrap(ay), Wrap(az));
-            }
-        }
-
-        private static float Wrap(double radians)
-        {
-            double deg = radians * 180.0 / Math.PI;
-            deg %= 360.0;
-            if (deg < 0.0)
-            {
-                deg += 360.0;
-            }
-            return deg >= 360.0 ? 0f : (float)deg;
-        }
-
         public static Quaternion Inverse(Quaternion rotation)
         {
             float n = rotation.x * rotation.x + rotation.y * rotation.y + rotation.z * rotation.z + rotation.w * rotation.w;

@@ -1,25 +1,17 @@
 // Stand-in for UnityEngine.Camera (engine not available here): renders nothing. Screen and world
 // points are related by a fixed orthographic view centred on the camera (10 world units tall).
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public sealed class Camera : Behaviour
     {
         private const float ViewHeight = 10f;
 
-        private static readonly List<Camera> s_All = new List<Camera>();
         private static Camera s_Main;
 
         private RenderTexture m_TargetTexture;
 
-        public Camera()
-        {
-            s_All.Add(this);
-        }
-
-        // The host may set it (stand-in only); otherwise the first live, active and enabled camera.
+        // The host may set it (stand-in only); otherwise the first active and enabled camera in
+        // the scene, in hierarchy order (there are no tags here), or null.
         public static Camera main
         {
             get
@@ -28,8 +20,15 @@ namespace UnityEngine
                 {
                     return s_Main;
                 }
-                s_All.RemoveAll(c => c == null);
-                return s_All.Find(c => c.isActiveAndEnabled);
+                foreach (GameObject go in EnginePlayer.AllSceneObjects())
+                {
+                    Camera cam = go.GetComponent<Camera>();
+                    if (cam != null && cam.isActiveAndEnabled)
+                    {
+                        return cam;
+                    }
+                }
+                return null;
             }
             set { s_Main = value; }
         }

@@ -1,8 +1,7 @@
 // Stand-in for UnityEngine.UI's graphics (Graphic, MaskableGraphic, Image, RawImage, Text, Shadow),
 // VertexHelper and GraphicRaycaster (engine not available here): a graphic keeps its colour,
-// raycast flag, sprite, texture or text; marking it dirty only sets a flag and no mesh is ever
-// built, so the stand-in never calls OnPopulateMesh.
-using System;
+// raycast flag, sprite, texture or text; no mesh is ever built, so the stand-in never calls
+// OnPopulateMesh.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
@@ -12,7 +11,6 @@ namespace UnityEngine.UI
     {
         private Color m_Color = Color.white;
         private bool m_RaycastTarget = true;
-        [NonSerialized] private bool m_Dirty;
 
         public Color color
         {
@@ -32,9 +30,9 @@ namespace UnityEngine.UI
             get { return Canvas.FindInParents(transform); }
         }
 
+        // Nothing to rebuild: no mesh is made here.
         public void SetAllDirty()
         {
-            m_Dirty = true;
         }
 
         protected virtual void OnPopulateMesh(VertexHelper vh)
