@@ -59,7 +59,7 @@ namespace Host
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField), false);
-                    if (!serialized || f.IsInitOnly || f.IsNotSerialized || f.GetValue(target) != null)
+                    if (!serialized || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || f.GetValue(target) != null)
                     {
                         continue;
                     }
