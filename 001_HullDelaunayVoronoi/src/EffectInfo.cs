@@ -18,7 +18,7 @@ public class EffectInfo : MonoBehaviour
     void Awake()
     {
         // "Effect_3_BarrierNormal(Clone)" gives 3. A name without a number leaves -1.
-        string[] pieces = gameObject.name.Split(new char[] { '_', '_' });
+        string[] pieces = gameObject.name.Split('_');
         if (pieces.Length > 1)
             int.TryParse(pieces[1], out index);
 

@@ -68,6 +68,7 @@ namespace Host
             GameSceneManager game = BuildSceneManagers(canvas);
             game.deckEdit = SceneFile.Add<DeckEdit>("DeckEdit", canvas);
             game.cardPack = SceneFile.Add<CardPack>("CardPack", canvas);
+            game.log = SceneFile.Add<Log>("Log", canvas);
             Debug.Log("Game scene: the map, enemy, card and training content is not shipped, so the scene holds its managers only.");
         }
 
