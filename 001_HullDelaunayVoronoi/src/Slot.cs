@@ -122,7 +122,7 @@ public class Slot : MonoBehaviour
             }
         }
 
-        // Each typed slot maps to a fixed card index in the Original pack; any other type, NULL
+        // Each typed slot maps to a fixed card index in the Original pack; any other type, Null
         // included, gets no basic card.
         switch (cardType)
         {

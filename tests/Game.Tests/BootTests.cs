@@ -50,6 +50,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void StoryChapterOpensOnlyAfterThePreviousChapterIsAchieved()
+        {
+            StartMain();
+            MainSceneManager main = MainSceneManager.instance;
+            SaveLoadManager.instance.storyLevel_MainSceneSelected = 1;
+
+            main.ToMainSelection();
+            Assert.False(main.anim_MainSelection.GetBool("In"));
+
+            SaveLoadManager.instance.achievementList[0] = true;
+            main.ToMainSelection();
+            Assert.True(main.anim_MainSelection.GetBool("In"));
+            Assert.True(main.anim_StorySelection.GetBool("CancelToNone"));
+        }
+
+        [Fact]
         public void TrainingLoadsTheGameScene()
         {
             StartMain();

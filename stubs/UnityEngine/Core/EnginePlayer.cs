@@ -67,13 +67,6 @@ namespace UnityEngine
             Input.QueueButton(button, false);
         }
 
-        // What Input.mousePosition returns until changed.
-        public static Vector3 MousePosition
-        {
-            get { return Input.s_MousePosition; }
-            set { Input.s_MousePosition = value; }
-        }
-
         // Every GameObject in the scene (active or not, DontDestroyOnLoad included, assets not),
         // in hierarchy order.
         public static IEnumerable<GameObject> AllSceneObjects()

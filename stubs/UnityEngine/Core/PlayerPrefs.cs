@@ -1,7 +1,7 @@
-// Stand-in for UnityEngine.PlayerPrefs (engine not available here): int, float and string values
+// Stand-in for UnityEngine.PlayerPrefs (engine not available here): int and string values
 // by key, written to a text file on every change so a later process reads what an earlier one set.
 // File: $UNITY_STANDIN_PLAYERPREFS, else ~/.local/share/unity-standin/playerprefs.txt; one
-// "<i|f|s><TAB>key<TAB>value" line per key, with \\, \t, \n and \r escaped.
+// "<i|s><TAB>key<TAB>value" line per key, with \\, \t, \n and \r escaped.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -39,17 +39,6 @@ namespace UnityEngine
             return Values.TryGetValue(key, out v) && v is int i ? i : defaultValue;
         }
 
-        public static float GetFloat(string key)
-        {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            object v;
-            return Values.TryGetValue(key, out v) && v is float f ? f : defaultValue;
-        }
-
         public static string GetString(string key)
         {
             return GetString(key, string.Empty);
@@ -66,37 +55,14 @@ namespace UnityEngine
             Set(key, value);
         }
 
-        public static void SetFloat(string key, float value)
-        {
-            Set(key, value);
-        }
-
         public static void SetString(string key, string value)
         {
             Set(key, value ?? string.Empty);
         }
 
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            if (Values.Remove(key))
-            {
-                Write();
-            }
-        }
-
         public static void DeleteAll()
         {
             Values.Clear();
-            Write();
-        }
-
-        public static void Save()
-        {
             Write();
         }
 
@@ -143,14 +109,6 @@ namespace UnityEngine
                         values[key] = i;
                     }
                 }
-                else if (parts[0] == "f")
-                {
-                    float f;
-                    if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out f))
-                    {
-                        values[key] = f;
-                    }
-                }
                 else if (parts[0] == "s")
                 {
                     values[key] = text;
@@ -165,8 +123,8 @@ namespace UnityEngine
             StringBuilder sb = new StringBuilder();
             foreach (KeyValuePair<string, object> pair in s_Values)
             {
-                string kind = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
-                string text = pair.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
+                string kind = pair.Value is int ? "i" : "s";
+                string text = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
                 sb.Append(kind).Append('\t').Append(Escape(pair.Key)).Append('\t').Append(Escape(text)).Append('\n');
             }
             try

@@ -12,7 +12,6 @@ namespace UnityEngine
         // Runtime parameter state; a copy made by Instantiate starts with none, as a fresh animator would.
         [NonSerialized] private Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
         [NonSerialized] private Dictionary<string, int> m_Ints = new Dictionary<string, int>();
-        [NonSerialized] private List<string> m_TriggerLog = new List<string>();
 
         public bool isInitialized
         {
@@ -31,12 +30,6 @@ namespace UnityEngine
             set { m_Speed = value; }
         }
 
-        // Stand-in only: every SetTrigger name, in call order (not cleared by ResetTrigger or Rebind).
-        public IList<string> triggerLog
-        {
-            get { return m_TriggerLog; }
-        }
-
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             return new AnimatorStateInfo();
@@ -53,7 +46,6 @@ namespace UnityEngine
         public void SetTrigger(string name)
         {
             m_Bools[name] = true;
-            m_TriggerLog.Add(name);
         }
 
         public void ResetTrigger(string name)
@@ -71,17 +63,11 @@ namespace UnityEngine
             m_Ints[name] = value;
         }
 
-        // Stand-in read-back (the engine's names): false / 0 for a name never set.
+        // Read-back (the engine's name): false for a name never set.
         public bool GetBool(string name)
         {
             bool value;
             return m_Bools.TryGetValue(name, out value) && value;
-        }
-
-        public int GetInteger(string name)
-        {
-            int value;
-            return m_Ints.TryGetValue(name, out value) ? value : 0;
         }
     }
 

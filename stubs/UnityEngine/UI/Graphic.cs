@@ -50,11 +50,6 @@ namespace UnityEngine.UI
     {
         private readonly List<UIVertex> m_Vertices = new List<UIVertex>();
 
-        public int currentVertCount
-        {
-            get { return m_Vertices.Count; }
-        }
-
         public void Clear()
         {
             m_Vertices.Clear();
