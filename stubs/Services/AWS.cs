@@ -3,15 +3,13 @@
 // - The initializer, configs, region and credentials only keep what they are given.
 // - A Cognito Sync dataset keeps its records on the device in a text file, as the real client caches
 //   them: $COGNITO_DATASET_DIR/<datasetName>.txt, else "<user home>/.local/share/unity-standin/cognito/".
-//   Put stores locally and bumps the record's local count; Get reads back; SyncCount is the count of
-//   the last sync, which never happens: syncing does nothing, local data is kept.
+//   Put stores locally; Get reads back; SyncCount stays 0, as no sync ever happens: syncing does
+//   nothing, local data is kept.
 // - DynamoDB (the link-code table SS_SteamTable is a licence server) always refuses: LoadAsync and
 //   SaveAsync answer at once through their callbacks with an AmazonServiceException and no result.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
-using System.Text;
 using UnityEngine;
 
 namespace Amazon
@@ -136,17 +134,18 @@ namespace Amazon.CognitoSync.SyncManager
 
     public class Record
     {
-        internal string value;
-        internal long localCount;
+        internal readonly string value;
 
-        internal Record(string value, long syncCount, long localCount)
+        internal Record(string value)
         {
             this.value = value;
-            SyncCount = syncCount;
-            this.localCount = localCount;
         }
 
-        public long SyncCount { get; }
+        // No sync ever reaches the cloud here, so every record stays at sync count 0.
+        public long SyncCount
+        {
+            get { return 0; }
+        }
     }
 
     public class Dataset
@@ -156,27 +155,10 @@ namespace Amazon.CognitoSync.SyncManager
 
         internal Dataset(string name)
         {
-            string folder = System.Environment.GetEnvironmentVariable("COGNITO_DATASET_DIR");
-            if (string.IsNullOrEmpty(folder))
+            path = Path.Combine(TextRecords.PathFor("COGNITO_DATASET_DIR", "cognito"), name + ".txt");
+            foreach (string[] record in TextRecords.Read(path, 2))
             {
-                string home = System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile);
-                folder = Path.Combine(home, ".local", "share", "unity-standin", "cognito");
-            }
-            path = Path.Combine(folder, name + ".txt");
-            if (!File.Exists(path))
-            {
-                return;
-            }
-            foreach (string line in File.ReadAllLines(path, Encoding.UTF8))
-            {
-                // <key> \t <sync count> \t <local count> \t <value>
-                string[] parts = line.Split('\t');
-                long syncCount, localCount;
-                if (parts.Length == 4 && long.TryParse(parts[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out syncCount)
-                    && long.TryParse(parts[2], NumberStyles.Integer, CultureInfo.InvariantCulture, out localCount))
-                {
-                    records[Unescape(parts[0])] = new Record(Unescape(parts[3]), syncCount, localCount);
-                }
+                records[record[0]] = new Record(record[1]);
             }
         }
 
@@ -191,23 +173,26 @@ namespace Amazon.CognitoSync.SyncManager
         public Record GetRecord(string key)
         {
             Record record;
-            return records.TryGetValue(key, out record) ? record : new Record(null, 0, 0);
+            return records.TryGetValue(key, out record) ? record : new Record(null);
         }
 
         // Stores locally; a null value removes the key.
         public void Put(string key, string value)
         {
-            Record old;
-            records.TryGetValue(key, out old);
             if (value == null)
             {
                 records.Remove(key);
             }
             else
             {
-                records[key] = new Record(value, old == null ? 0 : old.SyncCount, old == null ? 1 : old.localCount + 1);
+                records[key] = new Record(value);
             }
-            Save();
+            List<string[]> lines = new List<string[]>();
+            foreach (KeyValuePair<string, Record> pair in records)
+            {
+                lines.Add(new[] { pair.Key, pair.Value.value });
+            }
+            TextRecords.Write(path, lines);
         }
 
         public void SynchronizeAsync()
@@ -216,41 +201,6 @@ namespace Amazon.CognitoSync.SyncManager
 
         public void SynchronizeOnConnectivity()
         {
-        }
-
-        private void Save()
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
-            StringBuilder text = new StringBuilder();
-            foreach (KeyValuePair<string, Record> pair in records)
-            {
-                text.Append(Escape(pair.Key)).Append('\t')
-                    .Append(pair.Value.SyncCount.ToString(CultureInfo.InvariantCulture)).Append('\t')
-                    .Append(pair.Value.localCount.ToString(CultureInfo.InvariantCulture)).Append('\t')
-                    .Append(Escape(pair.Value.value)).Append('\n');
-            }
-            File.WriteAllText(path, text.ToString(), new UTF8Encoding(false));
-        }
-
-        private static string Escape(string text)
-        {
-            return text.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
-        }
-
-        private static string Unescape(string text)
-        {
-            StringBuilder result = new StringBuilder(text.Length);
-            for (int i = 0; i < text.Length; i++)
-            {
-                char c = text[i];
-                if (c == '\\' && i + 1 < text.Length)
-                {
-                    i++;
-                    c = text[i] == 't' ? '\t' : text[i] == 'n' ? '\n' : text[i] == 'r' ? '\r' : text[i];
-                }
-                result.Append(c);
-            }
-            return result.ToString();
         }
     }
 }

@@ -6,8 +6,6 @@
 // rewritten at each Set. A Get of another type than was set returns the default value.
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
-using System.Text;
 
 public static class FileBasedPrefs
 {
@@ -95,70 +93,28 @@ public static class FileBasedPrefs
         }
     }
 
-    private static string FilePath()
-    {
-        string path = System.Environment.GetEnvironmentVariable("FILEBASEDPREFS_PATH");
-        if (string.IsNullOrEmpty(path))
-        {
-            string home = System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile);
-            path = Path.Combine(home, ".local", "share", "unity-standin", "filebasedprefs.txt");
-        }
-        return path;
-    }
-
     private static void Load()
     {
-        string path = FilePath();
+        string path = TextRecords.PathFor("FILEBASEDPREFS_PATH", "filebasedprefs.txt");
         if (entries != null && path == loadedPath)
         {
             return;
         }
         entries = new Dictionary<string, KeyValuePair<string, string>>();
         loadedPath = path;
-        if (!File.Exists(path))
+        foreach (string[] record in TextRecords.Read(path, 3))
         {
-            return;
-        }
-        foreach (string line in File.ReadAllLines(path, Encoding.UTF8))
-        {
-            string[] parts = line.Split('\t');
-            if (parts.Length == 3)
-            {
-                entries[Unescape(parts[1])] = new KeyValuePair<string, string>(parts[0], Unescape(parts[2]));
-            }
+            entries[record[1]] = new KeyValuePair<string, string>(record[0], record[2]);
         }
     }
 
     private static void Save()
     {
-        string folder = Path.GetDirectoryName(Path.GetFullPath(loadedPath));
-        Directory.CreateDirectory(folder);
-        StringBuilder text = new StringBuilder();
+        List<string[]> records = new List<string[]>();
         foreach (KeyValuePair<string, KeyValuePair<string, string>> pair in entries)
         {
-            text.Append(pair.Value.Key).Append('\t').Append(Escape(pair.Key)).Append('\t').Append(Escape(pair.Value.Value)).Append('\n');
+            records.Add(new[] { pair.Value.Key, pair.Key, pair.Value.Value });
         }
-        File.WriteAllText(loadedPath, text.ToString(), new UTF8Encoding(false));
-    }
-
-    private static string Escape(string text)
-    {
-        return text.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
-    }
-
-    private static string Unescape(string text)
-    {
-        StringBuilder result = new StringBuilder(text.Length);
-        for (int i = 0; i < text.Length; i++)
-        {
-            char c = text[i];
-            if (c == '\\' && i + 1 < text.Length)
-            {
-                i++;
-                c = text[i] == 't' ? '\t' : text[i] == 'n' ? '\n' : text[i] == 'r' ? '\r' : text[i];
-            }
-            result.Append(c);
-        }
-        return result.ToString();
+        TextRecords.Write(loadedPath, records);
     }
 }
