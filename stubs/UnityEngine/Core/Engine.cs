@@ -107,13 +107,9 @@ namespace UnityEngine
         }
 
         // Turns a scene object into an asset root (Resources.Register) with no lifecycle calls.
-        internal static void MakeAssetRoot(GameObject go)
+        // Takes an object out of its parent's children, or out of the scene roots.
+        private static void Detach(Transform t)
         {
-            if (go.m_IsAsset)
-            {
-                return;
-            }
-            Transform t = go.transform;
             if (t.m_Parent != null)
             {
                 RemoveRef(t.m_Parent.m_Children, t);
@@ -123,6 +119,15 @@ namespace UnityEngine
             {
                 RemoveRef(s_Roots, t);
             }
+        }
+
+        internal static void MakeAssetRoot(GameObject go)
+        {
+            if (go.m_IsAsset)
+            {
+                return;
+            }
+            Detach(go.transform);
             MarkTree(go, true);
         }
 
@@ -625,16 +630,7 @@ namespace UnityEngine
                     }
                 }
             }
-            Transform t = go.transform;
-            if (t.m_Parent != null)
-            {
-                RemoveRef(t.m_Parent.m_Children, t);
-                t.m_Parent = null;
-            }
-            else
-            {
-                RemoveRef(s_Roots, t);
-            }
+            Detach(go.transform);
             foreach (GameObject g in all)
             {
                 g.m_Destroyed = true;

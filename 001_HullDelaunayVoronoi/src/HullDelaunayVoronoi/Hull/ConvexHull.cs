@@ -209,12 +209,7 @@ namespace HullDelaunayVoronoi.Hull
                 for (int i = 0; i < count; i++)
                 {
                     double[] rest = Difference(points[i], points[low]);
-                    for (int b = 0; b < basis.Count; b++)
-                    {
-                        double dot = Dot(rest, basis[b]);
-                        for (int j = 0; j < Dimension; j++)
-                            rest[j] -= dot * basis[b][j];
-                    }
+                    RemoveBasis(rest, basis);
                     double length = Math.Sqrt(Dot(rest, rest));
                     if (length > bestLength)
                     {
@@ -281,12 +276,7 @@ namespace HullDelaunayVoronoi.Hull
             {
                 double[] rest = new double[Dimension];
                 rest[axis] = 1;
-                for (int b = 0; b < basis.Count; b++)
-                {
-                    double dot = Dot(rest, basis[b]);
-                    for (int j = 0; j < Dimension; j++)
-                        rest[j] -= dot * basis[b][j];
-                }
+                RemoveBasis(rest, basis);
                 double length = Math.Sqrt(Dot(rest, rest));
                 if (length > bestLength)
                 {
@@ -549,6 +539,19 @@ namespace HullDelaunayVoronoi.Hull
             for (int j = 0; j < a.Length; j++)
                 d[j] = a[j] - b[j];
             return d;
+        }
+
+        /// <summary>
+        /// Removes from v its part along each (orthonormal) basis vector.
+        /// </summary>
+        static void RemoveBasis(double[] v, List<double[]> basis)
+        {
+            for (int b = 0; b < basis.Count; b++)
+            {
+                double dot = Dot(v, basis[b]);
+                for (int j = 0; j < v.Length; j++)
+                    v[j] -= dot * basis[b][j];
+            }
         }
 
         static double Dot(double[] a, double[] b)
