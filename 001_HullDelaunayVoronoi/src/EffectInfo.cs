@@ -19,8 +19,9 @@ public class EffectInfo : MonoBehaviour
     {
         // "Effect_3_BarrierNormal(Clone)" gives 3. A name without a number leaves -1.
         string[] pieces = gameObject.name.Split('_');
-        if (pieces.Length > 1)
-            int.TryParse(pieces[1], out index);
+        int number;
+        if (pieces.Length > 1 && int.TryParse(pieces[1], out number))
+            index = number;
 
         if (anim == null)
             anim = GetComponentInChildren<Animator>();
