@@ -41,7 +41,7 @@ namespace Host
 
         static void BuildMain()
         {
-            Transform canvas = SceneFile.Add<Canvas>("Canvas").transform;
+            Transform canvas = Canvas();
             BuildPersistentManagers();
             Character player = BuildSceneManagers(canvas).player;
 
@@ -64,7 +64,7 @@ namespace Host
 
         static void BuildGame()
         {
-            Transform canvas = SceneFile.Add<Canvas>("Canvas").transform;
+            Transform canvas = Canvas();
             GameSceneManager game = BuildSceneManagers(canvas);
             game.deckEdit = SceneFile.Add<DeckEdit>("DeckEdit", canvas);
             game.cardPack = SceneFile.Add<CardPack>("CardPack", canvas);
@@ -127,6 +127,14 @@ namespace Host
 
             SceneFile.Add<EffectManager>("EffectManager", canvas);
             return game;
+        }
+
+        // The screen-space canvas sits at the centre of the screen, as the engine places it.
+        static Transform Canvas()
+        {
+            Transform canvas = SceneFile.Add<Canvas>("Canvas").transform;
+            canvas.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+            return canvas;
         }
 
         static List<T> Many<T>(string name, int count, Transform parent) where T : Component
