@@ -69,6 +69,7 @@ namespace Host
             game.deckEdit = SceneFile.Add<DeckEdit>("DeckEdit", canvas);
             game.cardPack = SceneFile.Add<CardPack>("CardPack", canvas);
             game.log = SceneFile.Add<Log>("Log", canvas);
+            SceneFile.Add<AchievementManager>("AchievementManager");
             Debug.Log("Game scene: the map, enemy, card and training content is not shipped, so the scene holds its managers only.");
         }
 
