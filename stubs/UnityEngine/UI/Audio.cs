@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's audio types (engine not available here): no sound is played; a
-// source only keeps the clip, group and flags it is given and whether Play or Stop came last.
+// source only keeps the clip, group and flags it is given, a mixer its exposed parameters.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Audio;
@@ -20,7 +20,6 @@ namespace UnityEngine
         private bool m_Loop;
         private bool m_PlayOnAwake = true;
         private AudioMixerGroup m_OutputAudioMixerGroup;
-        [NonSerialized] private bool m_Playing;
 
         public AudioClip clip
         {
@@ -46,20 +45,12 @@ namespace UnityEngine
             set { m_OutputAudioMixerGroup = value; }
         }
 
-        // Stand-in read-back: true after Play until Stop (a clip never ends here).
-        public bool isPlaying
-        {
-            get { return m_Playing; }
-        }
-
         public void Play()
         {
-            m_Playing = true;
         }
 
         public void Stop()
         {
-            m_Playing = false;
         }
 
         public void PlayOneShot(AudioClip clip, float volumeScale)
@@ -102,14 +93,8 @@ namespace UnityEngine.Audio
 
     public class AudioMixerSnapshot : Object
     {
-        // Stand-in read-back: how many times TransitionTo was called, and its last fade time.
-        [NonSerialized] public int transitionCount;
-        [NonSerialized] public float lastTimeToReach;
-
         public void TransitionTo(float timeToReach)
         {
-            transitionCount++;
-            lastTimeToReach = timeToReach;
         }
     }
 }

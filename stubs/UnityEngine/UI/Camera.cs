@@ -6,20 +6,14 @@ namespace UnityEngine
     {
         private const float ViewHeight = 10f;
 
-        private static Camera s_Main;
-
         private RenderTexture m_TargetTexture;
 
-        // The host may set it (stand-in only); otherwise the first active and enabled camera in
-        // the scene, in hierarchy order (there are no tags here), or null.
+        // The first active and enabled camera in the scene, in hierarchy order (there are no tags
+        // here), or null.
         public static Camera main
         {
             get
             {
-                if (s_Main != null)
-                {
-                    return s_Main;
-                }
                 foreach (GameObject go in EnginePlayer.AllSceneObjects())
                 {
                     Camera cam = go.GetComponent<Camera>();
@@ -30,7 +24,6 @@ namespace UnityEngine
                 }
                 return null;
             }
-            set { s_Main = value; }
         }
 
         public RenderTexture targetTexture

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.ParticleSystem (engine not available here): no particles are ever
-// emitted; the system keeps its settings and whether Play or Stop came last.
-using System;
+// emitted; the system keeps its settings.
 
 namespace UnityEngine
 {
@@ -10,7 +9,6 @@ namespace UnityEngine
         private int m_MaxParticles = 1000;
         private float m_SimulationSpeed = 1f;
         private float m_PlaybackSpeed = 1f;
-        [NonSerialized] private bool m_Playing;
 
         // A view onto the system's main settings, as in the engine: writes go to the system.
         public MainModule main
@@ -24,20 +22,12 @@ namespace UnityEngine
             set { m_PlaybackSpeed = value; }
         }
 
-        // Stand-in read-back: true after Play until Stop.
-        public bool isPlaying
-        {
-            get { return m_Playing; }
-        }
-
         public void Play()
         {
-            m_Playing = true;
         }
 
         public void Stop()
         {
-            m_Playing = false;
         }
 
         // There are never live particles.
