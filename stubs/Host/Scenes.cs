@@ -17,6 +17,7 @@ namespace Host
 
         public static void Register()
         {
+            Built.Clear();
             // The sound folders of Resources: a blank clip for every track and effect the game names.
             foreach (BGMNameEnum track in System.Enum.GetValues(typeof(BGMNameEnum)))
             {
