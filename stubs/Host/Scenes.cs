@@ -27,6 +27,11 @@ namespace Host
             {
                 Resources.Register("SFXs/" + effect, new AudioClip { name = effect.ToString() });
             }
+            // The effect prefabs: each carries the game's EffectInfo; their art is blank.
+            foreach (EffectNameEnum effect in System.Enum.GetValues(typeof(EffectNameEnum)))
+            {
+                SceneFile.Prefab<EffectInfo>("Effects/" + effect);
+            }
             EnginePlayer.RegisterScene("Main", () => Record(BuildMain));
             EnginePlayer.RegisterScene("Game", () => Record(BuildGame));
         }
