@@ -11,8 +11,7 @@ namespace Game.Tests
         public void EffectIsNotDoubledUntilItsEndStarts()
         {
             StartMain();
-            CharacterInfo info = SceneFile.Add<CharacterInfo>("Character");
-            info.effectFolder = null;
+            CharacterInfo info = SceneFile.New("Character").AddComponent<CharacterInfo>();
             info.effectPosList.Add(new CharacterInfo.EffectPosInfo { type = Card.EffectPosType.Center, target = SceneFile.New("Centre", info.transform) });
 
             info.InsEffect(EffectNameEnum.Effect_3_BarrierNormal, Card.EffectPosType.Center);
