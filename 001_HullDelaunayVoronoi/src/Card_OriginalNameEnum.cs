@@ -6,4 +6,8 @@
 public enum Card_OriginalNameEnum
 {
     Null = 0,
+    Card_Original_11_T0_Strike,
+    Card_Original_12_T0_Recoil,
+    Card_Original_13_T1_Patch,
+    Card_Original_140_T0_BasicAttack,
 }

@@ -32,6 +32,7 @@ namespace Host
             {
                 SceneFile.Prefab<EffectInfo>("Effects/" + effect);
             }
+            Content.Register();
             EnginePlayer.RegisterScene("Main", () => Record(BuildMain));
             EnginePlayer.RegisterScene("Game", () => Record(BuildGame));
         }
@@ -66,13 +67,56 @@ namespace Host
                 folder.AddComponent<DontDestroy>();
                 main.presetFolderList.Add(folder);
             }
+            Content.Presets(main.presetFolderList);
+
+            // The selection screens: chapter, portrait, preset and seal texts, and a button per preset.
+            main.storyChapter = Translater("StoryChapter", main.transform);
+            main.storyDescription = Translater("StoryDescription", main.transform);
+            main.portraitFolder_First.SetActive(true);
+            main.portraitFolder_Last.SetActive(true);
+            main.portraitTranslaterFirst_Name = Translater("PortraitFirst_Name", main.portraitFolder_First.transform);
+            main.portraitTranslaterFirst_Description = Translater("PortraitFirst_Description", main.portraitFolder_First.transform);
+            main.portraitTranslaterLast_Name = Translater("PortraitLast_Name", main.portraitFolder_Last.transform);
+            main.portraitTranslaterLast_Description = Translater("PortraitLast_Description", main.portraitFolder_Last.transform);
+            main.presetDescription = Translater("PresetDescription", main.transform);
+            main.sealTranslater_Name = Translater("Seal_Name", main.transform);
+            main.sealTranslater_Description = Translater("Seal_Description", main.transform);
+            main.sealText_Name = main.sealTranslater_Name.GetComponent<TextMeshProUGUI>();
+            main.sealText_Description = main.sealTranslater_Description.GetComponent<TextMeshProUGUI>();
+            for (int i = 0; i < 5; i++)
+            {
+                main.storySpriteList.Add(new Sprite { name = "Story_" + i });
+            }
+            main.startMapList = new List<MapNameEnum> { MapNameEnum.Map_1_Story1Sector1, MapNameEnum.Map_2_Story2Sector1,
+                MapNameEnum.Map_4_Story3Sector1, MapNameEnum.Map_7_Story4Sector1, MapNameEnum.Map_11_Story5Sector1, MapNameEnum.Map_16_Standard1_Green };
+            for (int i = 0; i < 6; i++)
+            {
+                Transform button = SceneFile.New("PresetButton_" + i, main.transform).transform;
+                main.presetNameList.Add(Translater("Name", button));
+                main.presetLockList.Add(SceneFile.New("Lock", button, false));
+                main.presetCursorList.Add(SceneFile.New("Cursor", button, false));
+                main.presetCursorImageList.Add(SceneFile.Add<Image>("CursorImage", button));
+                main.presetImageList.Add(SceneFile.Add<Image>("Image", button));
+            }
+            main.presetCursorColorList = new List<Color> { Color.white, Color.black };
+            for (int i = 0; i < 3; i++)
+            {
+                main.packSpriteList.Add(new Sprite { name = "Pack_" + i });
+            }
+        }
+
+        // A text that shows translation row `index`: a Translater on an object holding its text.
+        static Translater Translater(string name, Transform parent)
+        {
+            GameObject go = SceneFile.New(name, parent);
+            go.AddComponent<TextMeshProUGUI>();
+            return go.AddComponent<Translater>();
         }
 
         static void BuildGame()
         {
             Transform canvas = Canvas();
             GameSceneManager game = BuildSceneManagers(canvas);
-            game.deckEdit = SceneFile.Add<DeckEdit>("DeckEdit", canvas);
             game.cardPack = SceneFile.Add<CardPack>("CardPack", canvas);
             game.log = SceneFile.Add<Log>("Log", canvas);
             SceneFile.Add<AchievementManager>("AchievementManager");
@@ -85,7 +129,7 @@ namespace Host
             SaveLoadManager save = SceneFile.Add<SaveLoadManager>("SaveLoadManager");
             save.achievementList = new List<bool>(new bool[52]);
             save.clearedAILevelList = new List<int>(new int[18]);
-            save.translationSheet_Original = SceneFile.Sheet<TranslationSheet_Original>();
+            save.translationSheet_Original = Content.TranslationSheet();
             for (int i = 0; i < 3; i++)
             {
                 save.fontList.Add(new TMP_FontAsset());
@@ -101,10 +145,24 @@ namespace Host
 
             CardManager cards = SceneFile.Add<CardManager>("CardManager");
             cards.seperatorArray = new[] { '_' };
+            foreach (SaveLoadManager.LanguageEnum language in System.Enum.GetValues(typeof(SaveLoadManager.LanguageEnum)))
+            {
+                cards.cardSheetList_Original_Short.Add(Content.CardSheet(language));
+                cards.cardSheetList_Original_Long.Add(Content.CardSheet(language));
+            }
+            // Colours and sprites by tier, card type and background kind (blank art).
+            cards.tierColorList = new List<Color> { Color.white, Color.white, Color.white, Color.white };
+            for (int i = 0; i < 11; i++)
+            {
+                cards.signatureSpriteList.Add(new Sprite { name = "Signature_" + i });
+                cards.signatureColorList.Add(Color.white);
+                cards.backColorList.Add(Color.white);
+                cards.decoSpriteList_Up.Add(new Sprite { name = "DecoUp_" + i });
+                cards.decoSpriteList_Down.Add(new Sprite { name = "DecoDown_" + i });
+            }
             for (int i = 0; i < 3; i++)
             {
-                cards.cardSheetList_Original_Short.Add(SceneFile.Sheet<CardSheet_Original>());
-                cards.cardSheetList_Original_Long.Add(SceneFile.Sheet<CardSheet_Original>());
+                cards.cardBackgroundList.Add(new Sprite { name = "Background_" + i });
             }
 
             SceneFile.Add<AmazonManager>("AmazonManager").gameObject.AddComponent<DontDestroy>();
@@ -118,16 +176,18 @@ namespace Host
             conditions.conditionFolder_Trigger.SetActive(true);
             conditions.conditionFolder_Special.SetActive(true);
             conditions.cardTagFolder.SetActive(true);
-            for (int i = 0; i < 3; i++)
-            {
-                conditions.originalConditionList.Add(SceneFile.Sheet<ConditionSheet_Original>());
-            }
-            conditions.originalCondition_Refrence = SceneFile.Sheet<ConditionSheet_Original>();
+            Content.Conditions(conditions);
 
             GameSceneManager game = SceneFile.Add<GameSceneManager>("GameSceneManager", canvas);
             game.player = SceneFile.Add<Character>("Player", canvas);
             game.player.isPlayer = true;
             game.slotList = Many<Slot>("Slot", 5, game.transform);
+            foreach (Slot slot in game.slotList)
+            {
+                slot.isPlayer = true;
+                slot.cardInfoPosList = new List<Vector3> { Vector3.zero, Vector3.zero, Vector3.zero };
+            }
+            game.deckEdit = SceneFile.Add<DeckEdit>("DeckEdit", canvas);
 
             TimeManager time = SceneFile.Add<TimeManager>("TimeManager", canvas);
             time.timeline = SceneFile.Add<Timeline>("Timeline", time.transform);

@@ -8,20 +8,21 @@ namespace Game.Tests
     public class RunStartTests : GameTest
     {
         [Fact]
-        public void NewRunWipesTheSavedRunAndLoadsTheGame()
+        public void LockedPresetIsRefusedThenNewRunWipesTheSavedRunAndLoadsTheGame()
         {
             PlayerPrefs.SetInt("seed", 99);
             PlayerPrefs.SetInt("count_P", 4);
             StartMain();
             MainSceneManager main = MainSceneManager.instance;
-            main.nextButtonLock_Preset.SetActive(true);
+            main.StoryButton();
 
+            main.PresetButtonWork(1);
             main.ToGameSceneButton();
             EnginePlayer.Frame();
+            Assert.True(main.nextButtonLock_Preset.activeSelf);
             Assert.Equal("Main", SceneManager.GetActiveScene().name);
 
-            main.nextButtonLock_Preset.SetActive(false);
-            SaveLoadManager.instance.storyLevel_MainSceneSelected = 2;
+            main.PresetButtonWork(0);
             main.ToGameSceneButton();
             EnginePlayer.Frame();
 
@@ -29,7 +30,8 @@ namespace Game.Tests
             Assert.Equal(0, PlayerPrefs.GetInt("count_P"));
             Assert.Equal(0, SaveLoadManager.instance.count_Player);
             Assert.NotEqual(99, SaveLoadManager.instance.seed);
-            Assert.Equal(3, SaveLoadManager.instance.unlockLevel);
+            Assert.True(SaveLoadManager.instance.preset != null);
+            Assert.Equal(PresetNameEnum.Preset_0_EinsDefault, SaveLoadManager.instance.preset.nameEnum);
         }
 
         [Fact]

@@ -1,0 +1,28 @@
+using TMPro;
+using Xunit;
+
+namespace Game.Tests
+{
+    // J2 story chapter choice and J4 character, preset and card-text choice on the "Main" screens.
+    public class SelectionTests : GameTest
+    {
+        [Fact]
+        public void FreeChapterShowsItsCharacterAndDefaultPreset()
+        {
+            StartMain();
+            MainSceneManager main = MainSceneManager.instance;
+
+            main.StoryButton();
+
+            Assert.Equal("Chapter 1", main.storyChapter.GetComponent<TextMeshProUGUI>().text);
+            Assert.Equal("Eins", main.portraitTranslaterFirst_Name.GetComponent<TextMeshProUGUI>().text);
+            Assert.Equal(PresetNameEnum.Preset_0_EinsDefault, SaveLoadManager.instance.presetEnum_MainSceneSelected);
+            Assert.Equal("30/30", main.hpText.text);
+            Assert.Equal("2 / 20", main.packBarText.text);
+            Assert.Equal("Seal A1", main.sealText_Name.text);
+            Assert.Equal("Strike", main.player.cardListList_Slot[0].cardList[0].nameString);
+            Assert.False(main.nextButtonLock_Preset.activeSelf);
+            Assert.Equal(MapNameEnum.Map_1_Story1Sector1, SaveLoadManager.instance.startMap);
+        }
+    }
+}
