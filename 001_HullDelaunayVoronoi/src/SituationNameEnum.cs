@@ -5,4 +5,5 @@
 public enum SituationNameEnum
 {
     Null = 0,
+    Situation_0_Default,
 }

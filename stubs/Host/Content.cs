@@ -9,7 +9,7 @@ using UnityEngine;
 
 namespace Host
 {
-    public static class Content
+    public static partial class Content
     {
         // One card: its sheet row (row position = index) and the components of its prefab.
         class CardRow
@@ -103,6 +103,8 @@ namespace Host
             seal.descriptionIndex = 170;
             seal.alwaysType = CardType.A1;
             seal.ableList = new List<CardType> { CardType.A1, CardType.D1 };
+
+            RegisterMap();
         }
 
         static string CardMember(int index)
@@ -188,12 +190,13 @@ namespace Host
             { 157, "Eins description" }, { 161, "Story" }, { 162, "Standard" },
             { 166, "Eins" }, { 167, "Dos" }, { 168, "Null" },
             { 169, "Seal A1" }, { 170, "Packs hold A1 and D1 cards." },
+            { 171, "Chapter 1 begins." }, { 172, "Chapter 1 ends." },
         };
 
         public static TranslationSheet_Original TranslationSheet()
         {
             TranslationSheet_Original sheet = SceneFile.Sheet<TranslationSheet_Original>();
-            sheet.dataArray = new TranslationSheet_OriginalData[171];
+            sheet.dataArray = new TranslationSheet_OriginalData[173];
             for (int i = 0; i < sheet.dataArray.Length; i++)
             {
                 Texts.TryGetValue(i, out string text);

@@ -118,9 +118,50 @@ namespace Host
             Transform canvas = Canvas();
             GameSceneManager game = BuildSceneManagers(canvas);
             game.cardPack = SceneFile.Add<CardPack>("CardPack", canvas);
+            for (int i = 0; i < 3; i++)
+            {
+                game.cardPack.pack3DList.Add(SceneFile.New("Pack3D_" + i, game.cardPack.transform, false));
+            }
             game.log = SceneFile.Add<Log>("Log", canvas);
             SceneFile.Add<AchievementManager>("AchievementManager");
-            Debug.Log("Game scene: the map, enemy, card and training content is not shipped, so the scene holds its managers only.");
+            game.tester = SceneFile.Add<Tester>("Tester", canvas);
+            SceneFile.Add<StageSlowEffectController>("StageSlowEffectController", canvas);
+
+            // The map: its folders (the helper nodes of Voronoi and hull stay hidden), the day
+            // strip, the node info panel and a name and description row per node kind.
+            MapManager map = SceneFile.Add<MapManager>("MapManager", canvas);
+            map.canvas = canvas.GetComponent<Canvas>();
+            map.mapFolder.SetActive(true);
+            foreach (GameObject folder in new[] { map.areaFolder, map.lineFolder, map.lineFolder_Glow, map.nodeFolder, map.nodeFolder_NoVisible })
+            {
+                folder.transform.SetParent(map.mapFolder.transform, false);
+                folder.SetActive(folder != map.nodeFolder_NoVisible);
+            }
+            map.skyFolder.SetActive(true);
+            map.cloudFolder.SetActive(true);
+            map.voronoi = SceneFile.Add<HullDelaunayVoronoi.MapVoronoi2D>("Voronoi", map.transform);
+            map.hull = SceneFile.Add<HullDelaunayVoronoi.MapConvexHull2D>("Hull", map.transform);
+            map.timeline_Map = SceneFile.Add<Timeline_Map>("Timeline_Map", canvas);
+            map.timeline_Map.translater_SurvivedTimeEffect = Translater("SurvivedTimeEffect", map.timeline_Map.transform);
+            map.nodeInfo = SceneFile.Add<NodeInfoUI>("NodeInfo", canvas);
+            map.nodeInfo.translater_name = Translater("Name", map.nodeInfo.transform);
+            map.nodeInfo.translater_description = Translater("Description", map.nodeInfo.transform);
+            foreach (NodeNameEnum kind in System.Enum.GetValues(typeof(NodeNameEnum)))
+            {
+                map.nodeTranslationInfoList.Add(new MapManager.NodeTranslationInfo { nodeNameEnum = kind });
+            }
+
+            // Events: the situation panel's folder and sheets (generation reads the sheets before
+            // SituationManager.Setting picks the language's).
+            SituationManager situations = SceneFile.Add<SituationManager>("SituationManager", canvas);
+            situations.situationFolder.transform.SetParent(canvas, false);
+            for (int i = 0; i < 3; i++)
+            {
+                situations.situationSheetList.Add(Content.SituationSheet());
+                situations.scriptSheetList.Add(SceneFile.Sheet<ScriptSheet_Original>());
+            }
+            situations.situationSheet_Original = situations.situationSheetList[0];
+            situations.scriptSheet_Original = situations.scriptSheetList[0];
         }
 
         // SaveLoadManager, SoundManager, CardManager and AmazonManager stay across scene loads.
@@ -191,6 +232,8 @@ namespace Host
 
             TimeManager time = SceneFile.Add<TimeManager>("TimeManager", canvas);
             time.timeline = SceneFile.Add<Timeline>("Timeline", time.transform);
+            time.nowFlow = SceneFile.Add<Flow>("Flow", time.transform);
+            time.nowFlow.nowTask = new Task("", 0f);
 
             SceneFile.Add<EffectManager>("EffectManager", canvas);
             return game;
