@@ -1,6 +1,6 @@
 // Stand-in for the engine's player loop (engine not available here; internal, no Unity API): the
 // frame (Start, Update, coroutines, Invoke, LateUpdate, end of frame), time, the deferred Destroy
-// queue, coroutines, Invoke by name, scene loading and quitting.
+// queue, coroutines, Invoke by name (and the engine's own timed calls), scene loading and quitting.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -32,8 +32,9 @@ namespace UnityEngine
 
         private sealed class InvokeEntry
         {
-            internal MonoBehaviour Owner;
+            internal Object Owner;
             internal string Name;
+            internal Action Action;
             internal double Due;
             internal int Frame;
         }
@@ -347,6 +348,13 @@ namespace UnityEngine
             s_Invokes.Add(new InvokeEntry { Owner = mb, Name = methodName, Due = s_Time + Math.Max(0f, delay), Frame = s_Frame });
         }
 
+        // A call the engine makes itself after delay seconds of game time (an animation event),
+        // dropped when its owner is destroyed.
+        internal static void AddTimed(Object owner, float delay, Action action)
+        {
+            s_Invokes.Add(new InvokeEntry { Owner = owner, Action = action, Due = s_Time + Math.Max(0f, delay), Frame = s_Frame });
+        }
+
         internal static void CancelInvokes(MonoBehaviour mb, string methodName)
         {
             s_Invokes.RemoveAll(e => ReferenceEquals(e.Owner, mb) && (methodName == null || e.Name == methodName));
@@ -371,13 +379,18 @@ namespace UnityEngine
                     continue;
                 }
                 s_Invokes.Remove(e);
+                if (e.Action != null)
+                {
+                    e.Action();
+                    continue;
+                }
                 MethodInfo m = FindMethod(e.Owner.GetType(), e.Name, false);
                 if (m == null)
                 {
                     Debug.LogError("Trying to Invoke method: " + e.Owner.GetType().Name + "." + e.Name + " couldn't be called.");
                     continue;
                 }
-                Call(e.Owner, m, null);
+                Call((MonoBehaviour)e.Owner, m, null);
             }
         }
 

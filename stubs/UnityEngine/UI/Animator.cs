@@ -1,7 +1,9 @@
 // Stand-in for UnityEngine.Animator and its helper types (engine not available here): nothing is
-// animated; the parameters the game sets are only recorded so that a test can read them back.
+// animated; the parameters the game sets are only recorded so that a test can read them back. A
+// builder may give the events of the clip a trigger plays; SetTrigger sends them on time.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -12,6 +14,10 @@ namespace UnityEngine
         // Runtime parameter state; a copy made by Instantiate starts with none, as a fresh animator would.
         [NonSerialized] private Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
         [NonSerialized] private Dictionary<string, int> m_Ints = new Dictionary<string, int>();
+
+        // The clip events (as the clips hold them) and the trigger that plays each; copies keep them.
+        private List<string> m_EventTriggers = new List<string>();
+        private List<AnimationEvent> m_Events = new List<AnimationEvent>();
 
         public bool isInitialized
         {
@@ -42,10 +48,57 @@ namespace UnityEngine
             m_Ints.Clear();
         }
 
-        // A trigger is kept as a bool that stays set until ResetTrigger; GetBool reads it.
+        // A trigger is kept as a bool that stays set until ResetTrigger; GetBool reads it. The
+        // events of the clip it plays are sent when the clip reaches them (at the animator's speed).
         public void SetTrigger(string name)
         {
             m_Bools[name] = true;
+            for (int i = 0; i < m_Events.Count; i++)
+            {
+                AnimationEvent e = m_Events[i];
+                if (m_EventTriggers[i] == name && m_Speed > 0f)
+                {
+                    Engine.AddTimed(this, e.time / m_Speed, () => Send(e));
+                }
+            }
+        }
+
+        // Stand-in only: the events of the clip that the trigger plays.
+        public void AddClipEvents(string trigger, params AnimationEvent[] events)
+        {
+            foreach (AnimationEvent e in events)
+            {
+                m_EventTriggers.Add(trigger);
+                m_Events.Add(e);
+            }
+        }
+
+        // As the engine does: every script on the object with a method of that name is called,
+        // with the event's int, float or string when the method takes one.
+        private void Send(AnimationEvent e)
+        {
+            if (!isActiveAndEnabled)
+            {
+                return;
+            }
+            bool received = false;
+            foreach (MonoBehaviour mb in GetComponents<MonoBehaviour>())
+            {
+                MethodInfo m = Engine.FindMethod(mb.GetType(), e.functionName, true);
+                if (m == null)
+                {
+                    continue;
+                }
+                received = true;
+                ParameterInfo[] ps = m.GetParameters();
+                Type type = ps.Length == 0 ? null : ps[0].ParameterType;
+                object value = type == typeof(float) ? e.floatParameter : type == typeof(string) ? e.stringParameter : (object)e.intParameter;
+                Engine.Call(mb, m, type == null ? null : new[] { value });
+            }
+            if (!received)
+            {
+                Debug.LogError("'" + name + "' AnimationEvent '" + e.functionName + "' has no receiver! Are you missing a component?");
+            }
         }
 
         public void ResetTrigger(string name)
@@ -69,6 +122,21 @@ namespace UnityEngine
             bool value;
             return m_Bools.TryGetValue(name, out value) && value;
         }
+    }
+
+    // An event of an animation clip: the method to call, when (seconds into the clip) and its parameters.
+    [Serializable]
+    public sealed class AnimationEvent
+    {
+        public string functionName { get; set; }
+
+        public float time { get; set; }
+
+        public int intParameter { get; set; }
+
+        public float floatParameter { get; set; }
+
+        public string stringParameter { get; set; }
     }
 
     public sealed class AnimatorControllerParameter
