@@ -2,9 +2,11 @@
 // scene file gives the objects it holds. The engine deserialises every serialized field, so a
 // string is "", a list or array is empty and a [Serializable] class is a new instance; a
 // reference to art, sound, animation or an engine UI element, which a scene would hold, becomes a
-// blank placeholder. References to the game's own components are wired by the scene builders.
+// blank placeholder, except the references the game's code fills itself when they are null, which
+// the scene leaves null. References to the game's own components are wired by the scene builders.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -14,6 +16,23 @@ namespace Host
     public static class SceneFile
     {
         static readonly Assembly engine = typeof(Object).Assembly;
+
+        // Left null: a placeholder would make the code skip making its own or use the wrong object.
+        static readonly HashSet<string> leftNull = new HashSet<string>
+        {
+            "GameSceneManager.selectCardIns",     // the selected card is made only when null
+            "SecondBlockHelper.cardInfoIns",      // Setting returns early when set, so no card detail is made
+            "CardHelper.tempIns_CardInfo",        // the drag helper returns early when set
+            "CharacterInfo.effectFolder",         // made under the character's model when null
+            "SoundManager.soundFolder_BGM",       // made under the manager when null
+            "SoundManager.soundFolder_SFX",       // made under the manager when null
+            "UISound.audioSourceIns",             // the sound object is instantiated only when null
+            "EffectManager.centerCardIns",        // Trigger_TimeFlow shows the centre card only when null
+            "SituationManager.situationImageIns", // when set, it is moved into each situation's image panel
+            "EffectInfo.anim",                    // Awake takes the animator in the effect's children when null
+            "Translater.text",                    // Sync takes the object's own text when both are null
+            "Translater.textPro",
+        };
 
         // A scene object with a RectTransform, as the game's UI objects are.
         public static GameObject New(string name, Transform parent = null, bool active = true)
@@ -59,7 +78,7 @@ namespace Host
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField), false);
-                    if (!serialized || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || f.GetValue(target) != null)
+                    if (!serialized || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || f.GetValue(target) != null || leftNull.Contains(t.Name + "." + f.Name))
                     {
                         continue;
                     }

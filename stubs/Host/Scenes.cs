@@ -93,8 +93,6 @@ namespace Host
             }
 
             SoundManager sound = SceneFile.Add<SoundManager>("SoundManager");
-            sound.soundFolder_BGM = null;
-            sound.soundFolder_SFX = null;
             sound.soundPrefab = SceneFile.Prefab<AudioSource>("Prefabs/SoundPrefab").gameObject;
             sound.soundPrefab_SFX = SceneFile.Prefab<AudioSource>("Prefabs/SoundPrefab_SFX").gameObject;
             sound.mixer_BGM = sound.mixer_BGMMain;
