@@ -12,8 +12,8 @@ namespace Host
 {
     public static class Scenes
     {
-        // What each object of the scene last built was given (on or off), for the host's report.
-        public static readonly Dictionary<GameObject, bool> Built = new Dictionary<GameObject, bool>();
+        // What each object of the scene last built was given (on or off, texts), for the host's report.
+        public static readonly Program.State Built = new Program.State();
 
         public static void Register()
         {
@@ -39,10 +39,7 @@ namespace Host
         static void Record(System.Action build)
         {
             build();
-            foreach (KeyValuePair<GameObject, bool> entry in Program.Snapshot())
-            {
-                Built[entry.Key] = entry.Value;
-            }
+            Built.Take(Program.Snapshot());
         }
 
         static void BuildMain()
