@@ -12,8 +12,8 @@ namespace Host
 {
     public static class Scenes
     {
-        // What each object of the scene last built was given (on or off), for the host's report.
-        public static readonly Dictionary<GameObject, bool> Built = new Dictionary<GameObject, bool>();
+        // What each object of the scene last built was given (on or off, texts), for the host's report.
+        public static readonly Program.State Built = new Program.State();
 
         public static void Register()
         {
@@ -40,10 +40,7 @@ namespace Host
         static void Record(System.Action build)
         {
             build();
-            foreach (KeyValuePair<GameObject, bool> entry in Program.Snapshot())
-            {
-                Built[entry.Key] = entry.Value;
-            }
+            Built.Take(Program.Snapshot());
         }
 
         static void BuildMain()
@@ -178,8 +175,6 @@ namespace Host
             }
 
             SoundManager sound = SceneFile.Add<SoundManager>("SoundManager");
-            sound.soundFolder_BGM = null;
-            sound.soundFolder_SFX = null;
             sound.soundPrefab = SceneFile.Prefab<AudioSource>("Prefabs/SoundPrefab").gameObject;
             sound.soundPrefab_SFX = SceneFile.Prefab<AudioSource>("Prefabs/SoundPrefab_SFX").gameObject;
             sound.mixer_BGM = sound.mixer_BGMMain;
