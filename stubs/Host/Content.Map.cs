@@ -105,7 +105,7 @@ namespace Host
             sheet.dataArray = new[]
             {
                 Situation(0, "Basic", 0, "A traveller asks for help.", "Help", "HP1", "Day2"),
-                Situation(1, "", 1, "A chest lies open.", "Take it", "HP1"),
+                Situation(1, "", 1, "A chest lies open.", "Take it", "CardPack1"),
                 Situation(2, "", 3, "The lab is quiet by day.", "Rest", "HP1"),
                 Situation(3, "", 4, "The lab is dark by night.", "Rest", "Day1"),
                 Situation(4, "", 33, "The elite has fallen.", "Go on", ""),

@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 namespace Host
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         // What each object of the scene last built was given (on or off, texts), for the host's report.
         public static readonly Program.State Built = new Program.State();
@@ -114,11 +114,7 @@ namespace Host
         {
             Transform canvas = Canvas();
             GameSceneManager game = BuildSceneManagers(canvas);
-            game.cardPack = SceneFile.Add<CardPack>("CardPack", canvas);
-            for (int i = 0; i < 3; i++)
-            {
-                game.cardPack.pack3DList.Add(SceneFile.New("Pack3D_" + i, game.cardPack.transform, false));
-            }
+            BuildCardViews(game, canvas);
             game.log = SceneFile.Add<Log>("Log", canvas);
             SceneFile.Add<AchievementManager>("AchievementManager");
             game.tester = SceneFile.Add<Tester>("Tester", canvas);
