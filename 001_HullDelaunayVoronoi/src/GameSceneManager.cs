@@ -806,10 +806,11 @@ public class GameSceneManager : MonoBehaviour
             for (int i = 0; i < slotCardCount + 1; i++)
             {
                 // Records each choice so a load can replay it: paid entries store their own list
-                // index, slot-select entries the slot index, others -1.
+                // index, slot-select entries the slot index, others -1. A slot-select entry's card
+                // is the SelectSlot effect's target; the tag is on that effect.
                 if (selectInfoList[i].isPaid || (selectInfoList[i].card.isAIPaid && selectInfoList[i].card.CheckPayAble()))
                     SaveLoadManager.instance.SavePressed(selectInfoList[i].card.owner.isPlayer, true, i);
-                else if (selectInfoList[i].card.CheckTag(CardTag.SelectSlot))
+                else if (selectInfoList[i].card.mainCard.cardList.Exists(a => a.CheckTag(CardTag.SelectSlot) && a.DownCast<SelectSlot>()?.targetCard == selectInfoList[i].card))
                     SaveLoadManager.instance.SavePressed(selectInfoList[i].card.owner.isPlayer, true, selectInfoList[i].selectedSlot.index);
                 else
                     SaveLoadManager.instance.SavePressed(selectInfoList[i].card.owner.isPlayer, true, -1);

@@ -80,11 +80,12 @@ public class TimeManager : MonoBehaviour
 
     /// <summary>
     /// Runs at most one reserved button action per call, and only when the flow can take the next
-    /// task. ReservedDone is queued after it so that isNoWait is cleared once that action has run.
+    /// task. It runs as a flow task itself, so its own running task is not counted. ReservedDone is
+    /// queued after it so that isNoWait is cleared once that action has run.
     /// </summary>
     public void ReservedWork()
     {
-        if(!nowFlow.IsNextAbleCheck())
+        if(nowFlow.taskList.Exists(a => a != nowFlow.nowTask))
         {
             return;
         }

@@ -67,8 +67,8 @@ namespace Host
             map.ySize = 600;
             map.dayLength_Day = 3;
             map.dayLength_Night = 3;
-            map.turnTime_Player = 5;
-            map.turnTime_Enemy = 5;
+            map.turnTime_Player = 2;
+            map.turnTime_Enemy = 2;
             map.ableEnemyList.Add(EnemyNameEnum.Enemy_1_SlimeBlue_level1);
             map.ableEliteList.Add(EnemyNameEnum.Enemy_1_SlimeBlue_level1);
             map.ableBossList.Add(EnemyNameEnum.Enemy_1_SlimeBlue_level1);

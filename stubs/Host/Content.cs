@@ -105,6 +105,7 @@ namespace Host
             seal.ableList = new List<CardType> { CardType.A1, CardType.D1 };
 
             RegisterMap();
+            RegisterBattle();
         }
 
         static string CardMember(int index)
@@ -190,13 +191,13 @@ namespace Host
             { 157, "Eins description" }, { 161, "Story" }, { 162, "Standard" },
             { 166, "Eins" }, { 167, "Dos" }, { 168, "Null" },
             { 169, "Seal A1" }, { 170, "Packs hold A1 and D1 cards." },
-            { 171, "Chapter 1 begins." }, { 172, "Chapter 1 ends." },
+            { 171, "Chapter 1 begins." }, { 172, "Chapter 1 ends." }, { 173, "Slime" },
         };
 
         public static TranslationSheet_Original TranslationSheet()
         {
             TranslationSheet_Original sheet = SceneFile.Sheet<TranslationSheet_Original>();
-            sheet.dataArray = new TranslationSheet_OriginalData[173];
+            sheet.dataArray = new TranslationSheet_OriginalData[174];
             for (int i = 0; i < sheet.dataArray.Length; i++)
             {
                 Texts.TryGetValue(i, out string text);
@@ -240,11 +241,12 @@ namespace Host
         public static void Presets(List<GameObject> folders)
         {
             GameObject model = Model("Player_3D");
-            Preset(folders[0], PresetNameEnum.Preset_0_EinsDefault, model, 11);
+            Preset(folders[0], PresetNameEnum.Preset_0_EinsDefault, model, 11, 13);
             Preset(folders[0], PresetNameEnum.Preset_1_EinsTime, model, 11);
         }
 
-        public static Preset Preset(GameObject folder, PresetNameEnum name, GameObject model, params int[] firstFolderCards)
+        // A preset whose card folders hold the given cards, one a folder from the first on.
+        public static Preset Preset(GameObject folder, PresetNameEnum name, GameObject model, params int[] cards)
         {
             Preset preset = SceneFile.Add<Preset>(name.ToString(), folder.transform);
             preset.nameEnum = name;
@@ -255,23 +257,14 @@ namespace Host
             preset.player_3D = model;
             for (int i = 0; i < 5; i++)
             {
-                GameObject cards = SceneFile.New("Folder_" + i, preset.transform);
-                preset.folderList.Add(cards);
-                if (i == 0)
+                GameObject folderObject = SceneFile.New("Folder_" + i, preset.transform);
+                preset.folderList.Add(folderObject);
+                if (i < cards.Length)
                 {
-                    foreach (int index in firstFolderCards)
-                    {
-                        SceneFile.New(CardMember(index), cards.transform).AddComponent<Card>();
-                    }
+                    SceneFile.New(CardMember(cards[i]), folderObject.transform).AddComponent<Card>();
                 }
             }
             return preset;
-        }
-
-        // A character's model prefab: blank, with the CharacterInfo the battle reads.
-        public static GameObject Model(string name)
-        {
-            return SceneFile.Prefab<CharacterInfo>("Models/" + name).gameObject;
         }
     }
 }

@@ -117,6 +117,32 @@ namespace Host
             BuildCardViews(game, canvas);
             game.log = SceneFile.Add<Log>("Log", canvas);
             SceneFile.Add<AchievementManager>("AchievementManager");
+            // The battle: the player's AI (its own owner), the slots of both sides (the player's
+            // on keys Q W E R T), the HP bars, the timeline's folders and the camera.
+            game.player.ai = game.player.gameObject.AddComponent<AI>();
+            SceneFile.Fill(game.player.ai);
+            game.player.ai.owner = game.player;
+            KeyCode[] keys = { KeyCode.Q, KeyCode.W, KeyCode.E, KeyCode.R, KeyCode.T };
+            for (int i = 0; i < 5; i++)
+            {
+                Slot slot = game.slotList[i];
+                slot.key = keys[i];
+                slot.slotHelper = SceneFile.Add<SlotHelper>("SlotHelper", slot.transform);
+                slot.slotHelper.slot = slot;
+                slot.slotHelper.colorList = new List<Color> { Color.white, Color.white, Color.white, Color.white };
+            }
+            game.slotList_Enemy = Slots("EnemySlot", game.transform, false);
+            game.barHP_Player = BarHP("BarHP_Player", canvas);
+            game.barHP_Enemy = BarHP("BarHP_Enemy", canvas);
+            game.enemySheet_Original = Content.EnemySheet();
+            for (int i = 0; i < 3; i++)
+            {
+                game.packSpriteList.Add(new Sprite { name = "Pack_" + i });
+            }
+            game.forwardFolder.SetActive(true);
+            game.slotTempFolder.SetActive(true);
+            SceneFile.Add<Camera>("Main Camera");
+
             game.tester = SceneFile.Add<Tester>("Tester", canvas);
             SceneFile.Add<StageSlowEffectController>("StageSlowEffectController", canvas);
 
@@ -213,21 +239,46 @@ namespace Host
             GameSceneManager game = SceneFile.Add<GameSceneManager>("GameSceneManager", canvas);
             game.player = SceneFile.Add<Character>("Player", canvas);
             game.player.isPlayer = true;
-            game.slotList = Many<Slot>("Slot", 5, game.transform);
-            foreach (Slot slot in game.slotList)
-            {
-                slot.isPlayer = true;
-                slot.cardInfoPosList = new List<Vector3> { Vector3.zero, Vector3.zero, Vector3.zero };
-            }
+            game.slotList = Slots("Slot", game.transform, true);
             game.deckEdit = SceneFile.Add<DeckEdit>("DeckEdit", canvas);
 
             TimeManager time = SceneFile.Add<TimeManager>("TimeManager", canvas);
             time.timeline = SceneFile.Add<Timeline>("Timeline", time.transform);
+            time.timeline.secondBlockFolder.SetActive(true);
+            time.timeline.helperFolder.SetActive(true);
             time.nowFlow = SceneFile.Add<Flow>("Flow", time.transform);
             time.nowFlow.nowTask = new Task("", 0f);
 
             SceneFile.Add<EffectManager>("EffectManager", canvas);
             return game;
+        }
+
+        // Five slots of one side, each showing up to three cards.
+        static List<Slot> Slots(string name, Transform parent, bool isPlayer)
+        {
+            List<Slot> slots = Many<Slot>(name, 5, parent);
+            for (int i = 0; i < slots.Count; i++)
+            {
+                slots[i].index = i;
+                slots[i].isPlayer = isPlayer;
+                slots[i].cardInfoPosList = new List<Vector3> { Vector3.zero, Vector3.zero, Vector3.zero };
+                if (!isPlayer)
+                {
+                    slots[i].slotIcon = null;
+                }
+            }
+            return slots;
+        }
+
+        // An HP bar: its texts, the name and the three status icons.
+        static Bar_HP BarHP(string name, Transform parent)
+        {
+            Bar_HP bar = SceneFile.Add<Bar_HP>(name, parent);
+            bar.nameTranslater = Translater("Name", bar.transform);
+            bar.charge_waste = SceneFile.Add<StatusInfo>("Charge_Waste", bar.transform);
+            bar.haste_slow = SceneFile.Add<StatusInfo>("Haste_Slow", bar.transform);
+            bar.strong_weak = SceneFile.Add<StatusInfo>("Strong_Weak", bar.transform);
+            return bar;
         }
 
         // The screen-space canvas sits at the centre of the screen, as the engine places it.
