@@ -5,75 +5,8 @@ namespace Game.Tests
 {
     // J11-J15 a battle at chapter 0's start node: the player's turn on the slot keys, the overpay
     // chosen by key, the enemy's AI turn, and the battle's end either way.
-    public class BattleTests : GameTest
+    public class BattleTests : BattleTest
     {
-        GameSceneManager game;
-
-        // A new chapter-0 run (its seed drawn from a seeded generator), its start cut-scene clicked away, the start node clicked, and the
-        // battle run up to the player's first turn.
-        void StartBattle()
-        {
-            StartMain();
-            MainSceneManager.instance.StoryButton();
-            Random.InitState(1);
-            MainSceneManager.instance.ToGameSceneButton();
-            EnginePlayer.Frame();
-            Click();
-            EnginePlayer.RunSeconds(8);
-            MapManager.instance.nodeList.Find(n => n.nodeNameEnum == NodeNameEnum.Node_2_Start).OnPointerClick(null);
-            game = GameSceneManager.instance;
-            WaitForTurn(true);
-        }
-
-        static void Click()
-        {
-            EnginePlayer.SetMouseButtonDown(0);
-            EnginePlayer.Frame();
-            EnginePlayer.SetMouseButtonUp(0);
-            EnginePlayer.Frame();
-        }
-
-        static void Key(KeyCode key)
-        {
-            EnginePlayer.PressKey(key);
-            EnginePlayer.Frame();
-            EnginePlayer.ReleaseKey(key);
-            EnginePlayer.Frame();
-        }
-
-        // Runs frames until that side holds the turn and the flow has nothing left to do.
-        void WaitForTurn(bool isPlayer)
-        {
-            for (int i = 0; i < 100 && game.isBattleNow && (!(isPlayer ? game.player : game.enemy).isTurn || !TimeManager.instance.nowFlow.IsNextAbleCheck()); i++)
-            {
-                EnginePlayer.RunSeconds(0.1f);
-            }
-        }
-
-        // The player passes; the enemy takes its turn, then the player's next turn comes.
-        void Pass()
-        {
-            Key(KeyCode.Space);
-            WaitForTurn(false);
-            WaitForTurn(true);
-        }
-
-        // Strike from the first slot: its pay line chosen (key 2) or not, then confirmed.
-        void CastStrike(bool isPaid)
-        {
-            Key(KeyCode.Q);
-            EnginePlayer.RunSeconds(0.3f);
-            if (isPaid)
-            {
-                Key(KeyCode.Alpha2);
-            }
-            Key(KeyCode.Q);
-            for (int i = 0; i < 50 && (TimeManager.instance.isSlotWorkNow || !TimeManager.instance.nowFlow.IsNextAbleCheck()); i++)
-            {
-                EnginePlayer.RunSeconds(0.2f);
-            }
-        }
-
         [Fact]
         public void StartNodeStartsABattleOnTheTimeline()
         {
@@ -116,12 +49,7 @@ namespace Game.Tests
         {
             StartBattle();
 
-            for (int turn = 0; turn < 5 && game.isBattleNow; turn++)
-            {
-                CastStrike(true);
-                Pass();
-            }
-            EnginePlayer.RunSeconds(3);
+            WinBattle();
 
             Assert.False(game.isBattleNow);
             Assert.True(game.enemy.health <= 0);

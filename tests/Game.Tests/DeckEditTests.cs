@@ -9,7 +9,7 @@ namespace Game.Tests
     // J17 the deck editor: a card clicked out of a slot goes to the inventory and the deck is saved.
     public class DeckEditTests : GameTest
     {
-        const int Strike = 11, BasicAttack = 140;
+        const int Strike = 11, Patch = 13, BasicAttack = 140;
 
         [Fact]
         public void SlotCardClickedToTheInventoryIsSavedAndContinuedWith()
@@ -35,7 +35,8 @@ namespace Game.Tests
 
             Assert.Equal(Strike, deckEdit.cardInfoList_Inventory.Single().card.cardIndex);
             Assert.Equal(BasicAttack, deckEdit.slotList[0].cardInfoList[0].card.cardIndex);
-            Assert.Equal(0, PlayerPrefs.GetInt("count_CS"));
+            Assert.Equal(1, PlayerPrefs.GetInt("count_CS"));
+            Assert.Equal(Patch, PlayerPrefs.GetInt("CS_cardIndex_0"));
             Assert.Equal(1, PlayerPrefs.GetInt("count_CI"));
             Assert.Equal(Strike, PlayerPrefs.GetInt("CI_cardIndex_0"));
 
