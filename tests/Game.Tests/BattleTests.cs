@@ -1,10 +1,13 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests
 {
     // J11-J15 a battle at chapter 0's start node: the player's turn on the slot keys, the overpay
-    // chosen by key, the enemy's AI turn, and the battle's end either way.
+    // chosen by key, the enemy's AI turn, and the battle's end either way; J26 the first battle's
+    // tutorial; the boss's battle ending the run (J19 its achievement).
     public class BattleTests : BattleTest
     {
         [Fact]
@@ -19,6 +22,8 @@ namespace Game.Tests
             Assert.True(game.player.isTurn);
             Assert.NotEmpty(TimeManager.instance.timeline.timeInfoList);
             Assert.Equal("Slime", game.barHP_Enemy.nameTranslater.GetComponent<TMPro.TextMeshProUGUI>().text);
+            Assert.True(game.tutorial_Battle.activeSelf);
+            Assert.True(SaveLoadManager.instance.isTutorialDone_Battle);
         }
 
         [Fact]
@@ -72,6 +77,42 @@ namespace Game.Tests
             Assert.False(game.isBattleNow);
             Assert.True(game.gameOver_Story.activeSelf);
             Assert.Equal(1, PlayerPrefs.GetInt("isStoryDie"));
+        }
+
+        [Fact]
+        public void BossWinEndsTheRunWithTheEndingCutScene()
+        {
+            StartMain();
+            MainSceneManager.instance.StoryButton();
+            MainSceneManager.instance.ToGameSceneButton();
+            EnginePlayer.Frame();
+            // The run continued with every node but the boss visited, and an HP bonus.
+            int boss = MapManager.instance.nodeList.FindIndex(n => n.nodeNameEnum == NodeNameEnum.Node_1_Boss);
+            int[] visited = Enumerable.Range(0, MapManager.instance.nodeList.Count).Where(i => i != boss).ToArray();
+            PlayerPrefs.SetInt("seed", SaveLoadManager.instance.seed);
+            PlayerPrefs.SetInt("count_V", visited.Length);
+            for (int i = 0; i < visited.Length; i++)
+            {
+                PlayerPrefs.SetInt("V_" + i, visited[i]);
+            }
+            PlayerPrefs.SetInt("nodeIndex", visited[0]);
+            PlayerPrefs.SetInt("hpBonus", 30);
+            SceneManager.LoadScene("Main");
+            EnginePlayer.Frame();
+            MainSceneManager.instance.ContinueButton();
+            EnginePlayer.RunSeconds(10);
+            game = GameSceneManager.instance;
+            MapManager.instance.nodeList[boss].OnPointerClick(null);
+            WaitForTurn(true);
+
+            WinBattle();
+            Assert.Equal("CutScene_2_Story1End(Clone)", game.cutSceneIns.name);
+            Assert.Equal(0, PlayerPrefs.GetInt("seed"));
+            Click();
+
+            Assert.Equal("Main", SceneManager.GetActiveScene().name);
+            Assert.Equal(1, SaveLoadManager.instance.storyCleared);
+            Assert.True(SaveLoadManager.instance.achievementList[0]);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Random (engine not available here): a seeded xorshift128 generator
 // of our own. The same InitState seed gives the same sequence on every run and machine (it does
-// not reproduce the real engine's numbers). Without InitState it is seeded once from the clock.
+// not reproduce the real engine's numbers). Without InitState it is seeded once from the clock,
+// or from UNITY_STANDIN_SEED when that is set (so a run of the host can be repeated).
 using System;
 
 namespace UnityEngine
@@ -14,7 +15,8 @@ namespace UnityEngine
 
         static Random()
         {
-            InitState((int)DateTime.UtcNow.Ticks);
+            string seed = Environment.GetEnvironmentVariable("UNITY_STANDIN_SEED");
+            InitState(string.IsNullOrEmpty(seed) ? (int)DateTime.UtcNow.Ticks : int.Parse(seed));
         }
 
         public static void InitState(int seed)
