@@ -100,6 +100,7 @@ namespace Host
             {
                 main.packSpriteList.Add(new Sprite { name = "Pack_" + i });
             }
+            BuildMainTools(main, canvas);
         }
 
         // A text that shows translation row `index`: a Translater on an object holding its text.
@@ -181,6 +182,7 @@ namespace Host
             }
             situations.situationSheet_Original = situations.situationSheetList[0];
             situations.scriptSheet_Original = situations.scriptSheetList[0];
+            BuildGameTools(game, canvas);
         }
 
         // SaveLoadManager, SoundManager, CardManager and AmazonManager stay across scene loads.
