@@ -7,5 +7,8 @@ namespace EnumList
     public enum TrainingNameEnum
     {
         Null = 0,
+        Training_0_Basic,
+        Training_1_Application,
+        Training_2_Tips,
     }
 }

@@ -7,5 +7,8 @@ namespace EnumList
     public enum Training_ImageNameEnum
     {
         Null = 0,
+        TrainingImage_0,
+        TrainingImage_1,
+        TrainingImage_2,
     }
 }

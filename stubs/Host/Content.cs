@@ -83,9 +83,13 @@ namespace Host
             return card;
         }
 
+        // The player's model, which the presets name.
+        public static GameObject PlayerModel { get; private set; }
+
         // The Resources folders the content fills.
         public static void Register()
         {
+            PlayerModel = Model("Player_3D");
             foreach (CardRow row in Cards)
             {
                 string member = CardMember(row.index);
@@ -106,6 +110,7 @@ namespace Host
 
             RegisterMap();
             RegisterBattle();
+            RegisterTraining();
         }
 
         static string CardMember(int index)
@@ -240,9 +245,8 @@ namespace Host
         // and a second preset; the other two are reached only with the full version.
         public static void Presets(List<GameObject> folders)
         {
-            GameObject model = Model("Player_3D");
-            Preset(folders[0], PresetNameEnum.Preset_0_EinsDefault, model, 11, 13);
-            Preset(folders[0], PresetNameEnum.Preset_1_EinsTime, model, 11);
+            Preset(folders[0], PresetNameEnum.Preset_0_EinsDefault, PlayerModel, 11, 13);
+            Preset(folders[0], PresetNameEnum.Preset_1_EinsTime, PlayerModel, 11);
         }
 
         // A preset whose card folders hold the given cards, one a folder from the first on.

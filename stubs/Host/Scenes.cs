@@ -144,6 +144,29 @@ namespace Host
             game.slotTempFolder.SetActive(true);
             SceneFile.Add<Camera>("Main Camera");
 
+            // Training: the stage screen (shown by MapManager.Start in training), its stage button
+            // prefab, a category list a sheet row, and the player's own preset in the scene,
+            // which each stage replaces with its own.
+            game.player.preset = Content.Preset(game.player.gameObject, PresetNameEnum.Null, Content.PlayerModel);
+            game.player.preset.nameIndex = 0;
+            game.trainingEdit = SceneFile.Add<TrainingEdit>("TrainingEdit", canvas);
+            game.trainingEdit.gameObject.SetActive(false);
+            TrainingEdit_Stage stage = SceneFile.Prefab<TrainingEdit_Stage>("Prefabs/TrainingStageButton");
+            stage.clearCursor.SetActive(false);
+            game.trainingEdit.stageButtonPrefab = stage.gameObject;
+            game.trainingEdit.stageListFolder.SetActive(true);
+            game.trainingEdit.imageFolder.SetActive(true);
+            game.trainingEdit.node = SceneFile.Add<Map_Node>("TrainingNode", game.trainingEdit.transform);
+            game.trainingEdit.node.groupIndex = 0;
+            for (int i = 0; i < 3; i++)
+            {
+                game.trainingEdit.trainingSheetList.Add(Content.TrainingSheet());
+            }
+            game.trainingEdit.indexList_Basic = new List<int> { 0 };
+            game.trainingEdit.indexList_Application = new List<int> { 1 };
+            game.trainingEdit.indexList_Tips = new List<int> { 2 };
+            game.trainingEdit.toggleList = Many<Toggle>("CategoryToggle", 3, game.trainingEdit.transform);
+
             game.tester = SceneFile.Add<Tester>("Tester", canvas);
             SceneFile.Add<StageSlowEffectController>("StageSlowEffectController", canvas);
 
@@ -191,6 +214,7 @@ namespace Host
             SaveLoadManager save = SceneFile.Add<SaveLoadManager>("SaveLoadManager");
             save.achievementList = new List<bool>(new bool[52]);
             save.clearedAILevelList = new List<int>(new int[18]);
+            save.trainingList = new List<bool>(new bool[Content.TrainingSheet().dataArray.Length]);
             save.translationSheet_Original = Content.TranslationSheet();
             for (int i = 0; i < 3; i++)
             {
