@@ -763,7 +763,8 @@ public class GameSceneManager : MonoBehaviour
                 if (SaveLoadManager.instance.pressedList_PlayerSelect[0] != -1)
                 {
                     selectInfoList[0].selectedSlot = instance.GetSlot(true, SaveLoadManager.instance.pressedList_PlayerSelect[0]);
-                    OverpaySelection(selectInfoList[0].card.mainCard, SaveLoadManager.instance.pressedList_PlayerSelect[0]);
+                    if (selectInfoList[0].selectType == SlotHelper.SlotSelectType.Overpay)
+                        OverpaySelection(selectInfoList[0].card.mainCard, SaveLoadManager.instance.pressedList_PlayerSelect[0]);
                 }
 
                 SaveLoadManager.instance.pressedList_PlayerSelect.RemoveAt(0);
@@ -778,7 +779,8 @@ public class GameSceneManager : MonoBehaviour
                     // Enemy choices are looked up in the player's slot list, since GetSlot is
                     // called with true here.
                     selectInfoList[0].selectedSlot = instance.GetSlot(true, SaveLoadManager.instance.pressedList_EnemySelect[0]);
-                    OverpaySelection(selectInfoList[0].card.mainCard, SaveLoadManager.instance.pressedList_EnemySelect[0]);
+                    if (selectInfoList[0].selectType == SlotHelper.SlotSelectType.Overpay)
+                        OverpaySelection(selectInfoList[0].card.mainCard, SaveLoadManager.instance.pressedList_EnemySelect[0]);
                 }
 
                 SaveLoadManager.instance.pressedList_EnemySelect.RemoveAt(0);
@@ -805,11 +807,11 @@ public class GameSceneManager : MonoBehaviour
         if (!player.isVirtual)
             for (int i = 0; i < slotCardCount + 1; i++)
             {
-                // Records each choice so a load can replay it: paid entries store their own list
-                // index, slot-select entries the slot index, others -1. A slot-select entry's card
-                // is the SelectSlot effect's target; the tag is on that effect.
+                // Records each choice so a load can replay it: paid entries store the index of
+                // their line, slot-select entries the slot index, others -1. A slot-select entry's
+                // card is the SelectSlot effect's target; the tag is on that effect.
                 if (selectInfoList[i].isPaid || (selectInfoList[i].card.isAIPaid && selectInfoList[i].card.CheckPayAble()))
-                    SaveLoadManager.instance.SavePressed(selectInfoList[i].card.owner.isPlayer, true, i);
+                    SaveLoadManager.instance.SavePressed(selectInfoList[i].card.owner.isPlayer, true, selectInfoList[i].card.mainCard.lineList.FindIndex(a => a.card == selectInfoList[i].card));
                 else if (selectInfoList[i].card.mainCard.cardList.Exists(a => a.CheckTag(CardTag.SelectSlot) && a.DownCast<SelectSlot>()?.targetCard == selectInfoList[i].card))
                     SaveLoadManager.instance.SavePressed(selectInfoList[i].card.owner.isPlayer, true, selectInfoList[i].selectedSlot.index);
                 else

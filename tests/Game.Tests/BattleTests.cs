@@ -7,7 +7,7 @@ namespace Game.Tests
 {
     // J11-J15 a battle at chapter 0's start node: the player's turn on the slot keys, the overpay
     // chosen by key, the enemy's AI turn, and the battle's end either way; J26 the first battle's
-    // tutorial; the boss's battle ending the run (J19 its achievement).
+    // tutorial; the boss's battle ending the run (J19 its achievement); J6 a battle continued.
     public class BattleTests : BattleTest
     {
         [Fact]
@@ -137,6 +137,34 @@ namespace Game.Tests
             Assert.Equal(2, PlayerPrefs.GetInt("count_PS"));
             Assert.Equal(-1, PlayerPrefs.GetInt("PS_0"));
             Assert.Equal(0, PlayerPrefs.GetInt("PS_1"));
+        }
+
+        [Fact]
+        public void ContinuedBattleReplaysThePaidLineAndTheChosenSlot()
+        {
+            StartBattle();
+            CastStrike(true);
+            Key(KeyCode.W);
+            EnginePlayer.RunSeconds(0.5f);
+            Key(KeyCode.E);
+            Pass();
+            int playerHealth = game.player.health, enemyHealth = game.enemy.health;
+            Assert.Equal(2, PlayerPrefs.GetInt("PS_1"));
+
+            SceneManager.LoadScene("Main");
+            EnginePlayer.Frame();
+            MainSceneManager.instance.ContinueButton();
+            EnginePlayer.Frame();
+            game = GameSceneManager.instance;
+            for (int i = 0; i < 60 && SaveLoadManager.instance.isLoading; i++)
+            {
+                EnginePlayer.RunSeconds(0.5f);
+            }
+
+            Assert.False(SaveLoadManager.instance.isLoading);
+            Assert.Equal(playerHealth, game.player.health);
+            Assert.Equal(enemyHealth, game.enemy.health);
+            Assert.True(game.player.isTurn);
         }
 
         // Strike cast unpaid from the first slot, and Patch pressed on the second while it casts.
