@@ -123,6 +123,7 @@ namespace Host
             game.player.ai = game.player.gameObject.AddComponent<AI>();
             SceneFile.Fill(game.player.ai);
             game.player.ai.owner = game.player;
+            game.player.ai.caseMany = 50;
             KeyCode[] keys = { KeyCode.Q, KeyCode.W, KeyCode.E, KeyCode.R, KeyCode.T };
             for (int i = 0; i < 5; i++)
             {
