@@ -7,13 +7,12 @@ namespace Game.Tests
     {
         protected GameSceneManager game;
 
-        // A new chapter-0 run (its seed drawn from a seeded generator), its start cut-scene
-        // clicked away, the start node clicked, and the battle run up to the player's first turn.
+        // A new chapter-0 run, its start cut-scene clicked away, the start node clicked, and the
+        // battle run up to the player's first turn.
         protected void StartBattle()
         {
             StartMain();
             MainSceneManager.instance.StoryButton();
-            Random.InitState(1);
             MainSceneManager.instance.ToGameSceneButton();
             EnginePlayer.Frame();
             Click();

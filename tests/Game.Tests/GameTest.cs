@@ -8,7 +8,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Every test starts from an empty engine and an empty save (prefs files in a scratch folder).
+    // Every test starts from an empty engine, an empty save (prefs files in a scratch folder) and
+    // the engine's generator seeded alike, so a new run draws the same seed each time.
     public abstract class GameTest : IDisposable
     {
         protected static readonly string Folder = Path.Combine(Path.GetTempPath(), "game-tests-" + System.Environment.ProcessId);
@@ -19,6 +20,7 @@ namespace Game.Tests
             System.Environment.SetEnvironmentVariable("FILEBASEDPREFS_PATH", Path.Combine(Folder, "filebasedprefs.txt"));
             System.Environment.SetEnvironmentVariable("COGNITO_DATASET_DIR", Path.Combine(Folder, "cognito"));
             EnginePlayer.Reset();
+            UnityEngine.Random.InitState(1);
             PlayerPrefs.DeleteAll();
             FileBasedPrefs.DeleteAll();
             if (Directory.Exists(Path.Combine(Folder, "cognito")))
