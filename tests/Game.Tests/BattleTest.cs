@@ -11,10 +11,7 @@ namespace Game.Tests
         // battle run up to the player's first turn.
         protected void StartBattle()
         {
-            StartMain();
-            MainSceneManager.instance.StoryButton();
-            MainSceneManager.instance.ToGameSceneButton();
-            EnginePlayer.Frame();
+            StartNewRun();
             Click();
             EnginePlayer.RunSeconds(8);
             MapManager.instance.nodeList.Find(n => n.nodeNameEnum == NodeNameEnum.Node_2_Start).OnPointerClick(null);

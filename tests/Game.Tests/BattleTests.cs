@@ -82,10 +82,7 @@ namespace Game.Tests
         [Fact]
         public void BossWinEndsTheRunWithTheEndingCutScene()
         {
-            StartMain();
-            MainSceneManager.instance.StoryButton();
-            MainSceneManager.instance.ToGameSceneButton();
-            EnginePlayer.Frame();
+            StartNewRun();
             // The run continued with every node but the boss visited, and an HP bonus.
             int boss = MapManager.instance.nodeList.FindIndex(n => n.nodeNameEnum == NodeNameEnum.Node_1_Boss);
             int[] visited = Enumerable.Range(0, MapManager.instance.nodeList.Count).Where(i => i != boss).ToArray();

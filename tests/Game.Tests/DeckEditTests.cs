@@ -14,10 +14,7 @@ namespace Game.Tests
         [Fact]
         public void SlotCardClickedToTheInventoryIsSavedAndContinuedWith()
         {
-            StartMain();
-            MainSceneManager.instance.StoryButton();
-            MainSceneManager.instance.ToGameSceneButton();
-            EnginePlayer.Frame();
+            StartNewRun();
             GameSceneManager game = GameSceneManager.instance;
             game.DeckEditButton(true);
             EnginePlayer.Frame();

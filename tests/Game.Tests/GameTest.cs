@@ -37,6 +37,15 @@ namespace Game.Tests
             EnginePlayer.Frame();
         }
 
+        // A new chapter-0 run, from the chapter screen into the "Game" scene and its first frame.
+        protected static void StartNewRun()
+        {
+            StartMain();
+            MainSceneManager.instance.StoryButton();
+            MainSceneManager.instance.ToGameSceneButton();
+            EnginePlayer.Frame();
+        }
+
         public void Dispose()
         {
             EnginePlayer.Reset();

@@ -15,10 +15,7 @@ namespace Game.Tests
         [Fact]
         public void NewRunGeneratesTheMapAndRevealsItAfterTheCutScene()
         {
-            StartMain();
-            MainSceneManager.instance.StoryButton();
-            MainSceneManager.instance.ToGameSceneButton();
-            EnginePlayer.Frame();
+            StartNewRun();
 
             MapManager map = MapManager.instance;
             Assert.Equal(12, map.nodeList.Count);
@@ -86,10 +83,7 @@ namespace Game.Tests
         // continued from the main menu.
         static void ContinueWithVisits(params int[] visited)
         {
-            StartMain();
-            MainSceneManager.instance.StoryButton();
-            MainSceneManager.instance.ToGameSceneButton();
-            EnginePlayer.Frame();
+            StartNewRun();
             PlayerPrefs.SetInt("seed", Seed);
             PlayerPrefs.SetInt("count_V", visited.Length);
             for (int i = 0; i < visited.Length; i++)

@@ -45,10 +45,7 @@ namespace Game.Tests
         // A new chapter-0 run, on its map.
         static void StartRun()
         {
-            StartMain();
-            MainSceneManager.instance.StoryButton();
-            MainSceneManager.instance.ToGameSceneButton();
-            EnginePlayer.Frame();
+            StartNewRun();
         }
 
         // A run's map with the deck editor's library open.
