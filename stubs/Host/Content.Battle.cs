@@ -31,7 +31,7 @@ namespace Host
             enemy.ai = enemy.gameObject.AddComponent<AI>();
             SceneFile.Fill(enemy.ai);
             enemy.ai.caseMany = 50;
-            enemy.prefab_3D = Model("Enemy_3D");
+            enemy.prefab_3D = enemyModel;
             enemy.preset = Preset(enemy.gameObject, PresetNameEnum.Null, enemy.prefab_3D, cards);
             enemy.preset.nameIndex = 0;
             return enemy;
@@ -39,7 +39,7 @@ namespace Host
 
         // A character's model prefab: blank, with the CharacterInfo a battle reads (an animator on a
         // child, a trigger set per card type, "Hit", and "Util" for a card aimed at its owner).
-        public static GameObject Model(string name)
+        static GameObject Model(string name)
         {
             GameObject model = Resources.NewPrefab("Models/" + name);
             CharacterInfo info = model.AddComponent<CharacterInfo>();
@@ -75,7 +75,11 @@ namespace Host
             SceneFile.Fill(slime);
             slime.Index = 1;
             slime.Enemynameindex = 173;
-            slime.Enemyname = "Slime";
+            slime.Enemyname = "SlimeBlue";
+            slime.Lv = 1;
+            slime.HP = 30;
+            slime.Casemany = 50;
+            slime.Slot0 = "Strike";
             sheet.dataArray = new[] { slime };
             return sheet;
         }

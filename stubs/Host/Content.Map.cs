@@ -90,9 +90,6 @@ namespace Host
             cutScene.isEnd = isEnd;
             cutScene.cutSceneMany = 1;
             cutScene.textTranslationList.Add(isEnd ? 172 : 171);
-            cutScene.anim = null;
-            cutScene.translater = null;
-            cutScene.gameObject.AddComponent<Animator>();
             cutScene.gameObject.AddComponent<TMPro.TextMeshProUGUI>();
             cutScene.gameObject.AddComponent<Translater>();
         }

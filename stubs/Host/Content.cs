@@ -83,13 +83,15 @@ namespace Host
             return card;
         }
 
-        // The player's model, which the presets name.
+        // The player's and the enemies' models, which the presets and enemies name.
         public static GameObject PlayerModel { get; private set; }
+        static GameObject enemyModel;
 
         // The Resources folders the content fills.
         public static void Register()
         {
             PlayerModel = Model("Player_3D");
+            enemyModel = Model("Enemy_3D");
             foreach (CardRow row in Cards)
             {
                 string member = CardMember(row.index);
@@ -111,6 +113,7 @@ namespace Host
             RegisterMap();
             RegisterBattle();
             RegisterTraining();
+            RegisterTools();
         }
 
         static string CardMember(int index)
@@ -131,6 +134,9 @@ namespace Host
         {
             CardInfo info = SceneFile.Prefab<CardInfo>("Prefabs/Card");
             info.rect = info.GetComponent<RectTransform>();
+            // The name text sits at AniMom/Size/Text_Name, where the card-image export looks for it.
+            info.nameText.transform.SetParent(SceneFile.New("Size", SceneFile.New("AniMom", info.transform).transform).transform, false);
+            info.nameText.gameObject.name = "Text_Name";
             info.cardHelper = SceneFile.Add<CardHelper>("CardHelper", info.transform);
             info.checker_CastCondition = SceneFile.Add<CardInfo_Checker>("Checker_CastCondition", info.transform);
             for (int i = 0; i < 5; i++)

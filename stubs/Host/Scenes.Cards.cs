@@ -13,7 +13,8 @@ namespace Host
         {
             BuildCardPack(game, canvas);
             BuildDeckEdit(game.deckEdit);
-            // A card being dragged is drawn from the forward folder, over everything else.
+            // A card being dragged or chosen for an overpay is drawn from the forward folder, over
+            // everything else.
             game.forwardFolder.SetActive(true);
         }
 

@@ -11,14 +11,12 @@ namespace Host
     {
         static void BuildMainTools(MainSceneManager main, Transform canvas)
         {
-            Content.RegisterTools();
             // The mobile title keeps its place and size.
             main.MainTitle_Mobile.AddComponent<Mobile_UISize>().scale = 1;
         }
 
         static void BuildGameTools(GameSceneManager game, Transform canvas)
         {
-            Content.RegisterTools();
             BuildTester(game.tester);
 
             // Balance maths (keys A and S): the lists its reckoning indexes, sized as it reads them

@@ -141,7 +141,6 @@ namespace Host
             {
                 game.packSpriteList.Add(new Sprite { name = "Pack_" + i });
             }
-            game.forwardFolder.SetActive(true);
             game.slotTempFolder.SetActive(true);
             SceneFile.Add<Camera>("Main Camera");
 

@@ -74,7 +74,7 @@ namespace UnityEngine
         }
 
         // As the engine does: every script on the object with a method of that name is called,
-        // with the event's int, float or string when the method takes one.
+        // with the event's int when the method takes one.
         private void Send(AnimationEvent e)
         {
             if (!isActiveAndEnabled)
@@ -90,10 +90,7 @@ namespace UnityEngine
                     continue;
                 }
                 received = true;
-                ParameterInfo[] ps = m.GetParameters();
-                Type type = ps.Length == 0 ? null : ps[0].ParameterType;
-                object value = type == typeof(float) ? e.floatParameter : type == typeof(string) ? e.stringParameter : (object)e.intParameter;
-                Engine.Call(mb, m, type == null ? null : new[] { value });
+                Engine.Call(mb, m, m.GetParameters().Length == 0 ? null : new object[] { e.intParameter });
             }
             if (!received)
             {
@@ -124,7 +121,7 @@ namespace UnityEngine
         }
     }
 
-    // An event of an animation clip: the method to call, when (seconds into the clip) and its parameters.
+    // An event of an animation clip: the method to call, when (seconds into the clip) and its parameter.
     [Serializable]
     public sealed class AnimationEvent
     {
@@ -133,10 +130,6 @@ namespace UnityEngine
         public float time { get; set; }
 
         public int intParameter { get; set; }
-
-        public float floatParameter { get; set; }
-
-        public string stringParameter { get; set; }
     }
 
     public sealed class AnimatorControllerParameter
