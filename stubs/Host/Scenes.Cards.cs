@@ -93,6 +93,7 @@ namespace Host
                 Slot slot = SceneFile.Add<Slot>("DeckSlot_" + i, deckEdit.rightPart.transform);
                 slot.isPlayer = true;
                 slot.cardInfoType = CardInfo.CardInfoType.DeckEdit_Slot;
+                slot.isEmptyAble = true;
                 slot.cardInfoPosList = new List<Vector3> { new Vector3(0, 0, 0), new Vector3(0, -80, 0), new Vector3(0, -160, 0) };
                 deckEdit.slotList.Add(slot);
             }

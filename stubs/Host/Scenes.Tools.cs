@@ -50,12 +50,26 @@ namespace Host
             capturer.RenderCamera.targetTexture = capturer.MyRenderTexture;
             capturer.SaveLocation = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop, System.Environment.SpecialFolderOption.DoNotVerify);
 
-            // Content helpers: card prefab names and enemy prefabs from the sheets.
+            // Content helpers: enum entries in index order, card prefab names and enemy prefabs
+            // from the sheets.
+            SceneFile.Add<EnumMaker>("EnumMaker");
             CardMaker cardMaker = SceneFile.Add<CardMaker>("CardMaker");
             cardMaker.CardSheet_Original = CardManager.instance.cardSheetList_Original_Short[0];
             EnemyPrefabMaker enemyMaker = SceneFile.Add<EnemyPrefabMaker>("EnemyPrefabMaker");
             enemyMaker.enemySheet = game.enemySheet_Original;
             enemyMaker.cardSheet = CardManager.instance.cardSheetList_Original_Short[0];
+
+            // The audio tests of the main and battle music, each on an object with its main and
+            // battle sources (main first), and the snapshots of a test mixer whose exposed
+            // parameters are mainVol and battleVol.
+            SnapshotTest snapshotTest = SceneFile.Add<SnapshotTest>("SnapshotTest");
+            AudioMixerTest mixerTest = SceneFile.Add<AudioMixerTest>("AudioMixerTest");
+            foreach (GameObject test in new[] { snapshotTest.gameObject, mixerTest.gameObject })
+            {
+                test.AddComponent<AudioSource>();
+                test.AddComponent<AudioSource>();
+            }
+            mixerTest.snapshots = new[] { snapshotTest.mainSnapshot, snapshotTest.battleSnapshot };
 
             // Mobile: the battle's cameras draw into the general image and the pack's camera into
             // the pack image, at the texture of the quality option (0 to 5).

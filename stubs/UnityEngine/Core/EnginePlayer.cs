@@ -67,6 +67,12 @@ namespace UnityEngine
             Input.QueueButton(button, false);
         }
 
+        // Input.mousePosition is this screen position (pixels from the bottom left) until it is set again.
+        public static void SetMousePosition(Vector3 position)
+        {
+            Input.s_MousePosition = position;
+        }
+
         // Every GameObject in the scene (active or not, DontDestroyOnLoad included, assets not),
         // in hierarchy order.
         public static IEnumerable<GameObject> AllSceneObjects()
