@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Input (engine not available here): keys and mouse buttons the host set
-// for the current frame (EnginePlayer.PressKey etc.); nothing is read from a real device.
+// for the current frame (EnginePlayer.PressKey etc.) and the pointer position it set; nothing is
+// read from a real device.
 using System.Collections.Generic;
 
 namespace UnityEngine
