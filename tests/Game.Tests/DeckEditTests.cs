@@ -105,7 +105,7 @@ namespace Game.Tests
             Assert.True(place.gameObject.activeInHierarchy);
             PointerEventData left = new PointerEventData(null) { button = PointerEventData.InputButton.Left };
             card.cardHelper.OnPointerDown(left);
-            EnginePlayer.RunSeconds(0.3f);
+            EnginePlayer.Frame();
             place.cardHelper.OnPointerEnter(left);
             card.cardHelper.OnPointerUp(left);
             EnginePlayer.Frame();

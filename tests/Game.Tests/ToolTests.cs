@@ -42,16 +42,10 @@ namespace Game.Tests
             EnginePlayer.Frame();
         }
 
-        // A new chapter-0 run, on its map.
-        static void StartRun()
-        {
-            StartNewRun();
-        }
-
         // A run's map with the deck editor's library open.
         static void OpenLibrary()
         {
-            StartRun();
+            StartNewRun();
             GameSceneManager.instance.DeckEditButton(true);
             GameSceneManager.instance.deckEdit.LibrarySync();
             EnginePlayer.Frame();
@@ -159,7 +153,7 @@ namespace Game.Tests
         [Fact]
         public void EnemyPrefabMakerBuildsTheNextEnemyFromItsSheetRows()
         {
-            StartRun();
+            StartNewRun();
             EnemyPrefabMaker maker = GameObject.Find("EnemyPrefabMaker").GetComponent<EnemyPrefabMaker>();
             // Enemy 1's own row, a row of index 0 that adds to it, and enemy 2's row.
             EnemySheet_OriginalData first = EnemyRow(1, "SlimeBlue", "Strike", 0, "");
