@@ -36,9 +36,19 @@ namespace Host
             math.zeroCounter.AddRange(new int[11]);
 
             // Card value curves: points made from a blank point prefab, coloured by the gradient.
+            // The designer's inputs: a reference card of 6 damage in 1 second cast once (ratio 1),
+            // a power of 100 with one factor of 0.5, a total of 10 and cast times of 1 to 3.
             Calculate calculate = SceneFile.Add<Calculate>("Calculate");
             calculate.pointPrefab.AddComponent<MeshRenderer>();
             calculate.grad = new Gradient();
+            calculate.number_Reverse = 6;
+            calculate.time_Reverse = 1;
+            calculate.many_Reverse = 1;
+            calculate.power_Origin = 100;
+            calculate.factorList.Add(0.5f);
+            calculate.totalMin = calculate.totalMax = 10;
+            calculate.timeMin = 1;
+            calculate.timeMax = 3;
 
             // Card images: the library screen is the object named "Library"; each card is drawn on
             // the target canvas by the render camera into its texture, and saved on the desktop.

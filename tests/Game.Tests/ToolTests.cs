@@ -131,19 +131,12 @@ namespace Game.Tests
         [Fact]
         public void CalculatePlacesAPointForEachNumberAndTimeCastAtLeastOnce()
         {
-            Calculate calculate = SceneFile.Add<Calculate>("Calculate");
-            calculate.pointPrefab.AddComponent<MeshRenderer>();
-            calculate.grad = new Gradient();
-            calculate.power_Origin = 100;
-            calculate.factorList.Add(0.5f);
-            calculate.totalMin = calculate.totalMax = 10;
-            calculate.timeMin = 1;
-            calculate.timeMax = 3;
-
-            EnginePlayer.Frame();
+            StartNewRun();
+            Calculate calculate = GameObject.Find("Calculate").GetComponent<Calculate>();
 
             // Power 50 over a total of 10 is 5 a second: 5, 10 and 15 in 1, 2 and 3 seconds, that
             // is 2, 1 and 0.67 casts of 10; the last is below 0.75 and gets no point.
+            Assert.Equal(1f, calculate.ratio_Reverse);
             Assert.Equal(50f, calculate.power);
             Assert.Equal(new[] { 5f, 10, 15 }, calculate.numberList);
             Vector3[] points = EnginePlayer.AllSceneObjects().Where(go => go.name == "pointPrefab(Clone)").Select(go => go.transform.position).ToArray();
