@@ -34,13 +34,13 @@ public class AI : MonoBehaviour
             // These setters always write to the most recently added PayInfo. Indexes past its 5
             // entries are ignored, as is the -1 that FindIndex returns for a card that is not
             // found.
-            if (payInfoList[payInfoList.Count - 1].isAIPaidList.Length <= index) return;
+            if (index < 0 || payInfoList[payInfoList.Count - 1].isAIPaidList.Length <= index) return;
             payInfoList[payInfoList.Count - 1].isAIPaidList[index] = isTrue;
         }
 
         public void SetSelectedSlot(int index, Slot slot)
         {
-            if (payInfoList[payInfoList.Count - 1].isAIPaidList.Length <= index) return;
+            if (index < 0 || payInfoList[payInfoList.Count - 1].isAIPaidList.Length <= index) return;
             payInfoList[payInfoList.Count - 1].selectedSlotList[index] = slot;
         }
     }
