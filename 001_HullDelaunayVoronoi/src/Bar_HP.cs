@@ -88,8 +88,8 @@ public class Bar_HP : MonoBehaviour
 
         if (isRemoveLeft)
         {
-            // The result is negated, which also flips the y and z of the stored endpoints.
-            vec3 = -Vector3.Lerp(rightMax, leftMax, Mathf.Lerp(nowRatio, targetRatio, ratio_Decrease));
+            // The result keeps the x, y and z of the stored endpoints.
+            vec3 = Vector3.Lerp(rightMax, leftMax, Mathf.Lerp(nowRatio, targetRatio, ratio_Decrease));
         }
         else
         {
@@ -103,7 +103,7 @@ public class Bar_HP : MonoBehaviour
     {
         if (isRemoveLeft)
         {
-            vec3 = -Vector3.Lerp(rightMax, leftMax, _ratio);
+            vec3 = Vector3.Lerp(rightMax, leftMax, _ratio);
         }
         else
         {
