@@ -436,7 +436,7 @@ public class CardHelper : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
         {
             tooltipInfoList.Add(new TooltipInfo(cardInfo.card.castCondition.conditionIndex, true));
         }
-        else
+        else if (index != -1)
         {
             tooltipIndexList = ConditionManager.instance.GetConditionIndexList(cardInfo.card.lineList[index].effectString);
             for (int i = 0; i < tooltipIndexList.Count; i++)
