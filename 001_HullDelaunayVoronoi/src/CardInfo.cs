@@ -495,8 +495,8 @@ public class CardInfo : MonoBehaviour
                 // high. The 24 * (6 - totalLine) term pushes shorter texts down by half a line per
                 // missing line, so a card with fewer than six lines stays centred. Example:
                 // totalLine 4, nowLineIndex 1, size 2 gives y = -54 - 48 - 48 * 1.5 = -174.
-                checkerList[nowEffectIndex].GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, -54 - (24 * (6 - totalLine)) - (48 * (nowLineIndex + ((card.lineInfoList[nowEffectIndex].size - 1) / 2f))));
-                checkerList[nowEffectIndex].GetComponent<RectTransform>().sizeDelta = new Vector2(414, 48 * card.lineInfoList[nowEffectIndex].size);
+                checkerList[nowEffectIndex].GetComponent<RectTransform>().anchoredPosition3D = new Vector3(0, -54 - (24 * (6 - totalLine)) - (48 * (nowLineIndex + ((card.lineInfoList[i].size - 1) / 2f))));
+                checkerList[nowEffectIndex].GetComponent<RectTransform>().sizeDelta = new Vector2(414, 48 * card.lineInfoList[i].size);
                 nowEffectIndex += 1;
             }
             // Every line, blank or not, advances the vertical position by its size, so blank lines
@@ -842,10 +842,10 @@ public class CardInfo : MonoBehaviour
         {
             if (tempCount_Waste > 0)
             {
-                // Only pips already coloured Fill are counted against waste. The equality works
-                // because every filled pip was assigned castManyColor_Fill exactly in the loop
-                // above.
-                if (castManyImageList[i].color == castManyColor_Fill)
+                // Pips coloured Fill, or the last filled pip already coloured Waste above, are
+                // counted against waste. The equality works because every filled pip was assigned
+                // one of these colours exactly in the loop above.
+                if (castManyImageList[i].color == castManyColor_Fill || castManyImageList[i].color == castManyColor_Waste)
                 {
                     if (card.owner.charge_waste < 0 && !card.CheckTag(CardTag.IgnoreWaste))
                     {
