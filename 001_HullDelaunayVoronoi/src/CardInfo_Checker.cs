@@ -90,8 +90,8 @@ public class CardInfo_Checker : MonoBehaviour,
                 if (cardInfo.type == CardInfo.CardInfoType.Game_Slot)
                 {
                     // Feedback and timeline preview start only when the pointer moves to a
-                    // different card; re-entering the same card does nothing but keep
-                    // recentCardInfo set.
+                    // different card or back onto one whose feedback was turned off; re-entering
+                    // the same card while its feedback is on does nothing but keep recentCardInfo set.
                     if (GameSceneManager.instance.recentCardInfo != cardInfo)
                     {
                         GameSceneManager.instance.DestroyTemp_Slot();
@@ -125,6 +125,10 @@ public class CardInfo_Checker : MonoBehaviour,
                 }
 
                 cardInfo.anim.SetBool("IsFeedbackOn", false);
+                if (GameSceneManager.instance.recentCardInfo == cardInfo)
+                {
+                    GameSceneManager.instance.recentCardInfo = null;
+                }
                 // Restores the normal slot order, undoing any card brought forward by a click.
                 GameSceneManager.instance.SlotSiblingSetting();
 
