@@ -392,11 +392,15 @@ public class CardPack : MonoBehaviour
     {
         if (IsEven())
         {
+            if (cardViewInfoList_Even[index].isDone) return;
+            cardViewInfoList_Even[index].isDone = true;
             IncreaseLevel(cardViewInfoList_Even[index].card.tier + 1);
             cardViewInfoList_Even[index].anim.SetTrigger("Revert");
         }
         else
         {
+            if (cardViewInfoList_Odd[index].isDone) return;
+            cardViewInfoList_Odd[index].isDone = true;
             IncreaseLevel(cardViewInfoList_Odd[index].card.tier + 1);
             cardViewInfoList_Odd[index].anim.SetTrigger("Revert");
         }
