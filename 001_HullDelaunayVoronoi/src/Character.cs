@@ -735,10 +735,9 @@ public class Character : MonoBehaviour
         {
             if (CardManager.instance.cardList_Pool.Exists(a => a.fromCard == fromCard && a.cardIndex == cardIndex))
             {
-                // The Exists test matches on both fromCard and cardIndex, but this Find matches on
-                // fromCard alone, so it returns the first pooled card from fromCard whatever its
-                // index.
-                tempCard = CardManager.instance.cardList_Pool.Find(a => a.fromCard == fromCard);
+                // The Exists test and this Find both match on fromCard and cardIndex, so the pooled
+                // card returned has the requested index.
+                tempCard = CardManager.instance.cardList_Pool.Find(a => a.fromCard == fromCard && a.cardIndex == cardIndex);
                 CardManager.instance.cardList_Pool.Remove(tempCard);
                 cardIns = tempCard.gameObject;
             }
