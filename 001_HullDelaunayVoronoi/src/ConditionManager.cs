@@ -524,6 +524,8 @@ public class ConditionManager : MonoBehaviour
             passiveInfoList_Enemy.Add(secondBlockHelper_Passive);
         }
 
+        passiveInfoIns.transform.localScale = Vector3.one;
+
         if (card.CheckTag(CardTag.Auto))
         {
             secondBlockHelper_Passive.frame.gameObject.SetActive(false);
@@ -618,6 +620,8 @@ public class ConditionManager : MonoBehaviour
                     return a.card == fromCard;
                 }), secondBlockHelper_Passive);
         }
+
+        passiveInfoIns.transform.localScale = Vector3.one;
     }
 
     public void RemovePassive(Card card)
