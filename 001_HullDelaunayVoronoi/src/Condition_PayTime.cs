@@ -20,8 +20,8 @@ public class Condition_PayTime : Condition
     }
 
     /// <summary>
-    /// Also requires the main card to be in the owner's used list. selectInfo is read without a
-    /// null check.
+    /// Also requires the main card to be in the owner's used list. A missing selectInfo
+    /// yields false.
     /// </summary>
     public override bool CheckCondition(Card card)
     {
@@ -29,7 +29,7 @@ public class Condition_PayTime : Condition
         {
             return false;
         }
-        if (card.selectInfo.isPaid && card.owner != null && card.owner.usedCardList.Exists(a => a == card.mainCard))
+        if (card.selectInfo != null && card.selectInfo.isPaid && card.owner != null && card.owner.usedCardList.Exists(a => a == card.mainCard))
         {
             return true;
         }
