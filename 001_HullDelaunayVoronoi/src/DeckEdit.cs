@@ -515,7 +515,7 @@ public class DeckEdit : MonoBehaviour
         }
         else
         {
-            GameSceneManager.instance.slotList[cardInfo.card.slotIndex].cardList.Insert(cardInfo.card.orderIndex, cardInfo.card);
+            GameSceneManager.instance.slotList[cardInfo.card.slotIndex].cardList.Insert(Mathf.Min(cardInfo.card.orderIndex, GameSceneManager.instance.slotList[cardInfo.card.slotIndex].cardList.Count), cardInfo.card);
         }
         GameSceneManager.instance.slotList[cardInfo.card.slotIndex].Sync();
         cardInfo.card = null;
@@ -717,9 +717,11 @@ public class DeckEdit : MonoBehaviour
 
     public void ChangeEnemyButton(int index)
     {
-        // Steps through the enemy enum by the given offset; nothing here limits the result to the
-        // defined values.
-        enemyNameEnum = (EnemyNameEnum)((int)enemyNameEnum + index);
+        // Steps through the enemy enum by the given offset; a step onto Null or past the defined
+        // values is ignored.
+        int nextEnemy = (int)enemyNameEnum + index;
+        if (nextEnemy == (int)EnemyNameEnum.Null || !Enum.IsDefined(typeof(EnemyNameEnum), nextEnemy)) return;
+        enemyNameEnum = (EnemyNameEnum)nextEnemy;
         enemyNameText.text = enemyNameEnum.ToString();
         EnemyLibraryButton();
     }
