@@ -34,8 +34,9 @@ public class DestroyTimer : MonoBehaviour
     {
         savedTime = Time.time;
 
-        // A nonzero life in the inspector is used as is; the sprite fade is set up only when life
-        // is 0.
+        // A nonzero life in the inspector is used as is; the sprite fade is set up for the
+        // SpriteRenderer type whatever life is.
+        if (type == TimerType.SpriteRenderer) sprite = GetComponent<SpriteRenderer>();
         if (life != 0) return;
         switch (type)
         {
