@@ -200,6 +200,7 @@ public class Flow : MonoBehaviour
     {
         if (nowTask.coroutineName == "WaitCoroutine")
         {
+            StopCoroutine("WaitCoroutine");
             taskList.Remove(nowTask);
             nowTask = new Task(string.Empty, 0f);
         }
