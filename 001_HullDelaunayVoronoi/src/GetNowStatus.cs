@@ -33,29 +33,29 @@ public class GetNowStatus : Card
         switch (targetStatus)
         {
             case Status.StatusType.Waste:
-                GetComponent<Status>().amount = -target.charge_waste;
+                GetComponent<Status>().amount = Mathf.Max(0, -target.charge_waste);
                 break;
             case Status.StatusType.Charge:
-                GetComponent<Status>().amount = target.charge_waste;
+                GetComponent<Status>().amount = Mathf.Max(0, target.charge_waste);
                 break;
             case Status.StatusType.Slow:
-                GetComponent<Status>().amount = -target.haste_slow;
+                GetComponent<Status>().amount = Mathf.Max(0, -target.haste_slow);
                 break;
             case Status.StatusType.Haste:
-                GetComponent<Status>().amount = target.haste_slow;
+                GetComponent<Status>().amount = Mathf.Max(0, target.haste_slow);
                 break;
             case Status.StatusType.Weak:
-                GetComponent<Status>().amount = -target.strong_weak;
+                GetComponent<Status>().amount = Mathf.Max(0, -target.strong_weak);
                 break;
             case Status.StatusType.Strong:
-                GetComponent<Status>().amount = target.strong_weak;
+                GetComponent<Status>().amount = Mathf.Max(0, target.strong_weak);
                 break;
         }
     }
 
     /// <summary>
-    /// The preview clamps at zero, so it shows 0 when the stat leans the other way, whereas Work
-    /// writes the signed value.
+    /// The preview clamps at zero, so it shows 0 when the stat leans the other way, matching what
+    /// Work writes.
     /// </summary>
     public override string SpecialLine(string input, int index)
     {
