@@ -51,6 +51,7 @@ namespace HullDelaunayVoronoi
         public void OutputWork()
         {
             outsideNodeList.Clear();
+            countList.Clear();
 
             // Generate returns no cells for three or fewer points, so three nodes become one
             // triangle here and get no jitter strips. Fewer than three give no triangles.
@@ -151,25 +152,18 @@ namespace HullDelaunayVoronoi
 
         /// <summary>
         /// Returns the unit perpendicular (dy, -dx) of the edge, flipped when needed so it points
-        /// away from pos_Other. The side pos_Other lies on is found from the edge's line y = a·x +
-        /// b.
+        /// away from pos_Other. The side pos_Other lies on is found from the sign of its offset from
+        /// pos_Start along that perpendicular.
         /// </summary>
         Vector3 Get90Vec3()
         {
             Vector3 output = Vector3.zero;
             Vector3 normalVec3 = pos_End - pos_Start;
-            float a = (pos_End.y - pos_Start.y) / (pos_End.x - pos_Start.x);
-            float b = pos_End.y - a * pos_End.x;
 
             output.x = normalVec3.y;
             output.y = -normalVec3.x;
 
-            if(output.x > 0 && pos_Other.x * a + b > pos_Other.y)
-            {
-                output.x *= -1;
-                output.y *= -1;
-            }
-            if(output.x < 0 && pos_Other.x * a + b < pos_Other.y)
+            if(output.x * (pos_Other.x - pos_Start.x) + output.y * (pos_Other.y - pos_Start.y) > 0)
             {
                 output.x *= -1;
                 output.y *= -1;
