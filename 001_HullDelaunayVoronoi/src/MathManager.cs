@@ -630,8 +630,12 @@ public class MathManager : MonoBehaviour
                     // Each group's length index gets the case weight without its own factor n. The
                     // numerator part is scaled by (10 - ones) / (10 - ones + extra tail), so a
                     // longer stretch contributes less.
-                    numerator[zeroCounter[k]] += (Up_Temp * (10-OneMany_Temp)/(n[zeroCounter[k]] * (10- OneMany_Temp + j - tempZeroCounterPlusMany)));
-                    denominator[zeroCounter[k]] += (Down_Temp / (n[zeroCounter[k]]));
+                    float otherN = 1f;
+                    for(int z = 0; z < (plusMany+1); z++){
+                        if(z != k) otherN *= n[zeroCounter[z]];
+                    }
+                    numerator[zeroCounter[k]] += (otherN * (10-OneMany_Temp)/(10- OneMany_Temp + j - tempZeroCounterPlusMany));
+                    denominator[zeroCounter[k]] += otherN;
                 }
                 // When the last group has length 1, the ones count is lowered so later, longer
                 // stretches of it are no longer treated as a length-1 group.
@@ -701,6 +705,7 @@ public class MathManager : MonoBehaviour
             tempScore = 0f;
             tempTotalScore = 0f;
             checkDmgCard = false;
+            castTime1 = Mathf.RoundToInt(Mathf.Min(cardList_Original[i].castTime, 9));
             if(cardList_Original[i].passiveType != Card.PassiveType.No){
                 continue;
             }
@@ -776,10 +781,10 @@ public class MathManager : MonoBehaviour
                 // used. Below that, j extra time is added to the card's own time. Example:
                 // castTime1 = 3 gives j = 6..9 at the cap and j = 1..5 at index 3 + j.
                 for(int j = (9-castTime1); j < 10; j++){
-                    slowTimeDps[j] += dpsScore[i] * (1/convertTime[9] - 1/convertTime[castTime1]) ; 
+                    slowTimeDps[j] += tempScore * (1/convertTime[9] - 1/convertTime[castTime1]) ; 
                 }
                 for(int j = 1; j < (9-castTime1); j++){
-                    slowTimeDps[j] += dpsScore[i] * (1/convertTime[j+castTime1] - 1/convertTime[castTime1]) ; 
+                    slowTimeDps[j] += tempScore * (1/convertTime[j+castTime1] - 1/convertTime[castTime1]) ; 
                 }
             }else{
                 for(int j = 0; j < cardList_Original[i].lineList.Count; j++){
@@ -972,7 +977,7 @@ public class MathManager : MonoBehaviour
             if(cardList_Original[i].castMany == 3)
             {
                 waste1Total += totalScore[i] * 2 / 9;
-                waste2Total += totalScore[i];
+                waste2Total += totalScore[i] * 3 / 9;
             }
             if(cardList_Original[i].castMany == 4)
             {
