@@ -93,8 +93,10 @@ public class Preset : MonoBehaviour {
 
     public void CopyCardDataList()
     {
-        cardDataList.Clear();
-        slotDataList.Clear();
+        if (cardDataList != GameSceneManager.instance.player.cardDataList_Slot)
+            cardDataList.Clear();
+        if (slotDataList != GameSceneManager.instance.player.slotDataList)
+            slotDataList.Clear();
 
         // The preset's lists are replaced by the player's lists themselves, so later edits here
         // change the player's slots.
@@ -190,17 +192,19 @@ public class Preset : MonoBehaviour {
         {
             if (cardDataList[i].slotIndex != -1)
             {
-                // A preassigned slot is typed and counted only when still Null; later cards aimed
-                // at it leave it unchanged.
+                // A preassigned slot is typed only when still Null; every card aimed at it is
+                // counted.
                 if(slotDataList[cardDataList[i].slotIndex].cardType == CardType.Null)
                 {
                     slotDataList[cardDataList[i].slotIndex].cardType = cardDataList[i].cardType;
-                    slotDataList[cardDataList[i].slotIndex].Increase();
                 }
+                slotDataList[cardDataList[i].slotIndex].Increase();
             }
             else
             {
                 cardDataList[i].slotIndex = GetEmptyIndex(cardDataList[i].cardType);
+                if (cardDataList[i].slotIndex != -1)
+                    slotDataList[cardDataList[i].slotIndex].Increase();
             }
         }
 
