@@ -46,9 +46,9 @@ public class Seal_CardType : Seal
             }
         }
 
-        // Shares the list itself, not a copy, so the Clear in DestroyWork also empties this seal's
-        // ableList.
-        SaveLoadManager.instance.ableCardTypeList = ableList;
+        // Shares a copy, not the list itself, so the Clear in DestroyWork leaves this seal's
+        // ableList intact.
+        SaveLoadManager.instance.ableCardTypeList = new List<CardType>(ableList);
 
     }
 
