@@ -63,9 +63,8 @@ public class Situation : MonoBehaviour
         {
             for(int b=0; b < needConditonList.Count; b++)
             {
-                // Conditions are checked against nowNode, not the linked node at index a, so one
-                // failure removes every linked node in turn.
-                if (needConditonList[b].CheckCondition(nowNode) == false)
+                // Conditions are checked against the linked node at index a.
+                if (needConditonList[b].CheckCondition(nowNode.linkedNodeList[a]) == false)
                 {
                     nowNode.linkedNodeList.RemoveAt(a);
                     // Stops after removing so the same index is not removed twice.
