@@ -250,12 +250,14 @@ public class SituationManager : MonoBehaviour {
         if (situationSheet_Original.dataArray[nowIndex].Option2 == string.Empty) {
             nowSituationInfo.buttonList[1].SetActive(false);
         } else {
+            nowSituationInfo.buttonList[1].SetActive(true);
             nowSituationInfo.textList_Option[1].text = situationSheet_Original.dataArray[nowIndex].Option2;
         }
         //Option3가 비어 있다면 비활성화 한다.
         if (situationSheet_Original.dataArray[nowIndex].Option3 == string.Empty) {
             nowSituationInfo.buttonList[2].SetActive(false);
         } else {
+            nowSituationInfo.buttonList[2].SetActive(true);
             nowSituationInfo.textList_Option[2].text = situationSheet_Original.dataArray[nowIndex].Option3;
         }
         nowSituationInfo.textList_Description[1].text = situationSheet_Original.dataArray[nowIndex].Description2;
