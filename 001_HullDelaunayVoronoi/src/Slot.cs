@@ -103,10 +103,7 @@ public class Slot : MonoBehaviour
                     card_Basic.enemy = GameSceneManager.instance.enemy;
                     card_Basic.Setting();
                 }
-                else
-                {
-                    return;
-                }
+                return;
             }
             // An enemy slot whose card is owned by someone else destroys it and builds a new one.
             if (!isPlayer)
