@@ -31,13 +31,17 @@ public class Slot_Selecter : MonoBehaviour
         {
             nowIndex = -1;
         }
+        else
+        {
+            nowIndex = index;
+        }
         for(int i = 0; i < selectedEffectList.Count; i++)
         {
             selectedEffectList[i].gameObject.SetActive(false);
         }
         if (nowIndex != -1)
         {
-            // Any other index stays unchanged; nowIndex must be a valid effect index or -1.
+            // Any other index becomes the selection; nowIndex must be a valid effect index or -1.
             selectedEffectList[nowIndex].SetActive(true);
         }
 
