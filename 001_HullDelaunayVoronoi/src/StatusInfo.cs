@@ -30,6 +30,8 @@ public class StatusInfo : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
 
     public Animator anim;
 
+    private bool isHovered;
+
     // Start is called before the first frame update
     void Start()
     {
@@ -106,6 +108,7 @@ public class StatusInfo : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
     public void OnPointerEnter(PointerEventData eventData)
     {
         if (targetCondition == null) return;
+        isHovered = true;
 
         if (isPlayer)
         {
@@ -136,8 +139,10 @@ public class StatusInfo : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
         // drifts.
         helper.SetActive(false);
 
-        // The nudge is undone even when enter returned early with no condition, which shifts the
-        // tooltip in the other direction.
+        // The nudge is undone only when enter got past its early return and applied it.
+        if (!isHovered) return;
+        isHovered = false;
+
         if (isPlayer)
         {
             if (ConditionManager.instance.statusInfoList_Player.FindIndex(a => a == this) % 5 == 0)
