@@ -50,10 +50,11 @@ namespace SuperBlur
 			}
 			else if (renderMode == RenderMode.UI)
 			{
+				Graphics.Blit(rt, null);
+
 				Blur(rt, rt);
 
 				UIMaterial.SetTexture(Uniforms._BackgroundTexture, rt);
-				Graphics.Blit(rt, null, blurMaterial, 0);
 			}
 			else if (renderMode == RenderMode.OnlyUI)
 			{
