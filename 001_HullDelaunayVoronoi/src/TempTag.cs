@@ -57,6 +57,7 @@ public class TempTag : Card
         if (isTempAdded)
         {
             mainCard.RemoveTag(tempTag);
+            isTempAdded = false;
         }
     }
 }
