@@ -887,9 +887,9 @@ public class TimeManager : MonoBehaviour
     public void TimeWork_EnemyPush(Card card)
     {
         int index = -1;
-        // The condition checks the owner's time, while PushAnim_Enemy1 and PushAnim_Enemy3 check
-        // the opponent's, so the branch here can differ from the animation.
-        if (timeline.GetTime(card.owner.isPlayer) >= timeline.secondBlockList_Selected.Count)
+        // The condition checks the opponent's time, as PushAnim_Enemy1 and PushAnim_Enemy3 do,
+        // so the branch here matches the animation.
+        if (timeline.GetTime(!card.owner.isPlayer) >= timeline.secondBlockList_Selected.Count)
         {
             index = timeline.GetTargetIndex(!card.owner.isPlayer, 1);
         }
