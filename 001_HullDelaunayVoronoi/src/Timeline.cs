@@ -175,8 +175,8 @@ public class Timeline : MonoBehaviour
                 AddTime(isFirstSec, -1, GameSceneManager.instance.trainingEdit.nowTraining.secondList[a], false);
                 isFirstSec = !isFirstSec;
             }
-            AddTime(isFirstSec, -1, MapManager.instance.GetMapTime(true), true);
-            AddTime(!isFirstSec, -1, MapManager.instance.GetMapTime(false), true);
+            AddTime(isFirstSec, -1, MapManager.instance.GetMapTime(isFirstSec), true);
+            AddTime(!isFirstSec, -1, MapManager.instance.GetMapTime(!isFirstSec), true);
         }
         else
         {
@@ -431,6 +431,10 @@ public class Timeline : MonoBehaviour
     public void PushRight_After(bool isPlayer, int turnAfter, int secondMany, bool isFromBack = false)
     {
         int targetIndex = GetTargetIndex(isPlayer, turnAfter, isFromBack);
+        if (targetIndex == -1)
+        {
+            return;
+        }
         for (int a = targetIndex ; a< secondBlockList.Count; a++)
         {
             secondBlockList[a].SetMoveRight(secondMany);
@@ -441,7 +445,7 @@ public class Timeline : MonoBehaviour
     {
         int targetIndex = GetTargetIndex(isPlayer, turnAfter, isFromBack);
 
-        if (targetIndex >= secondBlockList.Count)
+        if (targetIndex >= secondBlockList.Count || targetIndex == -1)
         {
             return;
         }
@@ -508,8 +512,8 @@ public class Timeline : MonoBehaviour
 
             secondBlockList.Remove(secondBlockList_Selected[a]);
             // Every selected block is inserted at targetIndex-1, so each new one lands before the
-            // previous; targetIndex 0 would be out of range here.
-            secondBlockList.Insert(targetIndex - 1, secondBlockList_Selected[a]);
+            // previous; with targetIndex 0 they are inserted at the list start.
+            secondBlockList.Insert(Mathf.Max(0, targetIndex - 1), secondBlockList_Selected[a]);
         }
         BlockSync();
     }
@@ -526,7 +530,7 @@ public class Timeline : MonoBehaviour
             secondBlockList_Selected[a].SetMoveRight(addSecond);
 
             secondBlockList.Remove(secondBlockList_Selected[a]);
-            secondBlockList.Insert(targetIndex - 1, secondBlockList_Selected[a]);
+            secondBlockList.Insert(Mathf.Max(0, targetIndex - 1), secondBlockList_Selected[a]);
         }
         BlockSync();
     }
