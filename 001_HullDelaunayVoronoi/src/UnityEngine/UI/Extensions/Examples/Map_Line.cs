@@ -130,7 +130,9 @@ namespace UnityEngine.UI.Extensions.Examples
             collapseX = (_wireB - wireB) / (wireA - _wireA);
 
             if (collapseX < Mathf.Min(node_Start.pos.x, node_End.pos.x) ||
-                Mathf.Max(node_Start.pos.x, node_End.pos.x) < collapseX)
+                Mathf.Max(node_Start.pos.x, node_End.pos.x) < collapseX ||
+                collapseX < Mathf.Min(_line.node_Start.pos.x, _line.node_End.pos.x) ||
+                Mathf.Max(_line.node_Start.pos.x, _line.node_End.pos.x) < collapseX)
             {
                 return false;
             }
