@@ -196,12 +196,13 @@ namespace UnityEngine.UI.Extensions
             Vector3 v3 = Vector3.zero;
             Vector3 prev = Vector3.zero;
 
-            // Only the open chain is checked; the edges wrapping from the last point back to the
-            // first are not compared.
-            for (int i = 2; i < AreaPointList_Sorted.Count; i++)
+            // The chain is checked as a closed loop; the edges wrapping from the last point back to
+            // the first are compared too.
+            int n = AreaPointList_Sorted.Count;
+            for (int i = 2; i < n + 2; i++)
             {
-                v1 = AreaPointList_Sorted[i - 2] - AreaPointList_Sorted[i - 1];
-                v2 = AreaPointList_Sorted[i - 1] - AreaPointList_Sorted[i];
+                v1 = AreaPointList_Sorted[(i - 2) % n] - AreaPointList_Sorted[(i - 1) % n];
+                v2 = AreaPointList_Sorted[(i - 1) % n] - AreaPointList_Sorted[i % n];
                 v3 = Vector3.Cross(v1, v2);
                 
 
