@@ -1,3 +1,4 @@
+using System.Linq;
 using TMPro;
 using Xunit;
 
@@ -23,6 +24,27 @@ namespace Game.Tests
             Assert.Equal("Strike", main.player.cardListList_Slot[0].cardList[0].nameString);
             Assert.False(main.nextButtonLock_Preset.activeSelf);
             Assert.Equal(MapNameEnum.Map_1_Story1Sector1, SaveLoadManager.instance.startMap);
+        }
+
+        [Fact]
+        public void PresetPackCardsWithoutASlotFillEachSlotUpToThree()
+        {
+            StartMain();
+            MainSceneManager main = MainSceneManager.instance;
+            Preset preset = main.presetList_All.Find(p => p.nameEnum == PresetNameEnum.Preset_0_EinsDefault);
+            for (int i = 0; i < 4; i++)
+            {
+                CardPackInfo recoil = new CardPackInfo(CardPackType.Original, CardType.A1, 0);
+                recoil.cardIndex = 12;
+                recoil.slotIndex = -1;
+                preset.cardPackInfoList.Add(recoil);
+            }
+
+            main.StoryButton();
+
+            Assert.Equal(new[] { 3, 3, 0, 0, 0 }, main.player.cardListList_Slot.Select(s => s.cardList.Count));
+            Assert.Equal("Strike", main.player.cardListList_Slot[0].cardList[0].nameString);
+            Assert.Equal("Patch", main.player.cardListList_Slot[1].cardList[0].nameString);
         }
     }
 }
