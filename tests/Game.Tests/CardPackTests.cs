@@ -34,5 +34,30 @@ namespace Game.Tests
             Assert.Equal(1, PlayerPrefs.GetInt("count_CI"));
             Assert.Equal(cardIndex, PlayerPrefs.GetInt("CI_cardIndex_0"));
         }
+
+        [Fact]
+        public void RevertedCardIsNeitherRevertedNorTakenAgain()
+        {
+            StartBattle();
+            WinBattle();
+            CardPack pack = game.cardPack;
+            pack.cardPackInfoList.Add(new CardPackInfo(CardPackType.Original, CardType.A1, 0));
+            pack.OpenButton();
+            EnginePlayer.RunSeconds(3);
+            List<CardViewInfo> views = pack.IsEven() ? pack.cardViewInfoList_Even : pack.cardViewInfoList_Odd;
+            int reverted = views.FindIndex(v => v.card != null);
+            int buttons = pack.buttonCount;
+            int level = pack.level;
+
+            pack.RevertButton(reverted);
+            int levelAfterRevert = pack.level;
+            pack.RevertButton(reverted);
+            pack.TakeCardButton(reverted);
+
+            Assert.NotEqual(level, levelAfterRevert);
+            Assert.Equal(levelAfterRevert, pack.level);
+            Assert.Equal(buttons - 1, pack.buttonCount);
+            Assert.Empty(game.player.cardDataList_Inventory);
+        }
     }
 }
