@@ -124,6 +124,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WaitRemovedForAPressDoesNotCutShortTheWaitAfterIt()
+        {
+            StartBattle();
+            Flow flow = TimeManager.instance.nowFlow;
+            bool isDone = false;
+            flow.WaitFor(1f);
+            flow.WaitFor(2f);
+            flow.AddTask(() => isDone = true);
+            EnginePlayer.RunSeconds(0.5f);
+
+            flow.RemoveWait();
+            EnginePlayer.RunSeconds(1.5f);
+            Assert.False(isDone);
+            EnginePlayer.RunSeconds(1f);
+            Assert.True(isDone);
+        }
+
+        [Fact]
         public void SlotChosenForASlotSelectCardIsSaved()
         {
             StartBattle();
