@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J19 achievements: a battle's outcome maps to flat achievement slots, saved for later starts.
+    // Achievements: a battle's outcome maps to flat achievement slots, saved for later starts.
     public class AchievementTests : GameTest
     {
         [Fact]

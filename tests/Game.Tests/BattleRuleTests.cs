@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J12/J14 battle turns: the timeline's seconds and the triggers a turn end reaches.
+    // Battle turns: the timeline's seconds and the triggers a turn end reaches.
     public class BattleRuleTests : GameTest
     {
         [Fact]

@@ -5,9 +5,9 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J11-J15 a battle at chapter 0's start node: the player's turn on the slot keys, the overpay
-    // chosen by key, the enemy's AI turn, and the battle's end either way; J26 the first battle's
-    // tutorial; the boss's battle ending the run (J19 its achievement); J6 a battle continued.
+    // A battle at chapter 0's start node: the player's turn on the slot keys, the overpay
+    // chosen by key, the enemy's AI turn, and the battle's end either way; the first battle's
+    // tutorial; the boss's battle ending the run (and its achievement); a battle continued.
     public class BattleTests : BattleTest
     {
         [Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J1 boot and the main menu's licence checks (J2, J3, J21).
+    // Boot and the main menu's licence checks.
     public class BootTests : GameTest
     {
         [Fact]

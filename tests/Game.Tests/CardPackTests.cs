@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J16 the card-pack reward after a won battle: the opening clip's events reveal its cards and
+    // The card-pack reward after a won battle: the opening clip's events reveal its cards and
     // a taken card goes to the saved inventory.
     public class CardPackTests : BattleTest
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J30 content pipeline: asset names sorted by their number, and card prefab names from the sheet.
+    // Content pipeline: asset names sorted by their number, and card prefab names from the sheet.
     public class ContentToolTests : GameTest
     {
         [Fact]

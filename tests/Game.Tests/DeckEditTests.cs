@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J17 the deck editor: a card clicked out of a slot goes to the inventory, a pack's card dragged
+    // The deck editor: a card clicked out of a slot goes to the inventory, a pack's card dragged
     // from the inventory goes onto a slot, and the deck is saved.
     public class DeckEditTests : BattleTest
     {

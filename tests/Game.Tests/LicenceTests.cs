@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J21: the full-version flag, the cross-buy link code and the store stay closed without a purchase.
+    // The full-version flag, the cross-buy link code and the store stay closed without a purchase.
     public class LicenceTests : GameTest
     {
         [Fact]

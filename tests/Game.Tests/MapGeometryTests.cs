@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J8 map generation: the Delaunay areas, and the Voronoi and hull nodes MapManager adds.
+    // Map generation: the Delaunay areas, and the Voronoi and hull nodes MapManager adds.
     public class MapGeometryTests : GameTest
     {
         [Fact]

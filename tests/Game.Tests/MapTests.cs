@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J8 map generation, J25 the start cut-scene, J9/J10 walking to an event and its reward, J6
+    // Map generation, the start cut-scene, walking to an event and its reward, and
     // continuing a saved run.
     public class MapTests : GameTest
     {

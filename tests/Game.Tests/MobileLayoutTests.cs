@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J33 mobile layout: UI offsets and scales, and the render texture picked by the quality option.
+    // Mobile layout: UI offsets and scales, and the render texture picked by the quality option.
     public class MobileLayoutTests : GameTest
     {
         [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J5 a new run, from the main menu into the "Game" scene.
+    // A new run, from the main menu into the "Game" scene.
     public class RunStartTests : GameTest
     {
         [Fact]

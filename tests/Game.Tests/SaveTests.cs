@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J18 saving and loading: progress and options in FileBasedPrefs, the run's replay log in PlayerPrefs.
+    // Saving and loading: progress and options in FileBasedPrefs, the run's replay log in PlayerPrefs.
     public class SaveTests : GameTest
     {
         [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J2 story chapter choice and J4 character, preset and card-text choice on the "Main" screens.
+    // Story chapter choice and character, preset and card-text choice on the "Main" screens.
     public class SelectionTests : GameTest
     {
         [Fact]

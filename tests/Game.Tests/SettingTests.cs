@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J22/J24 options: the sliders set the volume the mixer gets, in decibels, and the shown percentage.
+    // Options: the sliders set the volume the mixer gets, in decibels, and the shown percentage.
     public class SettingTests : GameTest
     {
         [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J28-J31 the development tools: the balance tester writing and reading its CSV files on the
+    // The development tools: the balance tester writing and reading its CSV files on the
     // desktop, the balance maths (keys A and S, and the value curves), the enemy prefab maker and
     // the card-image export.
     public class ToolTests : BattleTest

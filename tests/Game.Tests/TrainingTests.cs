@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J7 training: a stage chosen on the training screen, its battle cleared and saved, or lost and
+    // Training: a stage chosen on the training screen, its battle cleared and saved, or lost and
     // retried.
     public class TrainingTests : BattleTest
     {

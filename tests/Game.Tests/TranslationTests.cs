@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J23 language switch: a text takes its row from the translation sheet in the chosen language.
+    // Language switch: a text takes its row from the translation sheet in the chosen language.
     public class TranslationTests : GameTest
     {
         [Fact]
