@@ -546,8 +546,8 @@ public class ConditionManager : MonoBehaviour
             EffectManager.instance.InsEffect(secondBlockHelper_Passive.effectFolder, EffectNameEnum.Effect_21_PassiveInfoVirus);
         }
 
-        // The fly-in line effect plays only for the player's passives.
-        if (card.owner.isPlayer)
+        // The fly-in line effect plays only for the player's passives that come from a card view.
+        if (card.owner.isPlayer && cardInfo != null)
             EffectManager.instance.BezierEffect(secondBlockHelper_Passive.cardInfo_From.gameObject, passiveInfoIns, EffectNameEnum.Effect_59_PassiveInLineEffect);
         else
         {
@@ -643,7 +643,8 @@ public class ConditionManager : MonoBehaviour
 
             if (xIndex != -1)
             {
-                EffectManager.instance.BezierEffect(passiveInfoList_Player[xIndex].gameObject, passiveInfoList_Player[xIndex].cardInfo_From.gameObject, EffectNameEnum.Effect_63_PassiveOutLineEffect);
+                if (passiveInfoList_Player[xIndex].cardInfo_From != null)
+                    EffectManager.instance.BezierEffect(passiveInfoList_Player[xIndex].gameObject, passiveInfoList_Player[xIndex].cardInfo_From.gameObject, EffectNameEnum.Effect_63_PassiveOutLineEffect);
                 
                 // The player's icon is destroyed after 0.5 s so the fly-out line effect can play
                 // first; the enemy's icon is destroyed at once.

@@ -64,11 +64,14 @@ public class Environment_GainPassive : Environment
     }
 
     /// <summary>
-    /// A side that is already gone is skipped for list removal, but both card objects are still
-    /// destroyed.
+    /// Both passives leave the condition manager. A side that is already gone is skipped for list
+    /// removal, but both card objects are still destroyed.
     /// </summary>
     public override void EndWork()
     {
+        ConditionManager.instance.RemovePassive(card_Player);
+        ConditionManager.instance.RemovePassive(card_Enemy);
+
         if(GameSceneManager.instance.player != null)
         {
             GameSceneManager.instance.player.cardList_PlayerPassive.Remove(card_Player);

@@ -141,6 +141,29 @@ namespace Game.Tests
             Assert.True(isDone);
         }
 
+        // An area's passive environment: both sides' passives shown while the stage lasts, and
+        // taken off the condition manager when the stage is destroyed.
+        [Fact]
+        public void PassiveEnvironmentLeavesTheConditionManagerWhenTheStageEnds()
+        {
+            StartBattle();
+            Host.SceneFile.Prefab<SecondBlockHelper>("Prefabs/PassiveInfo");
+            ConditionManager.instance.xMany = 5;
+            ConditionManager.instance.yMany = 5;
+            Environment_GainPassive environment = new GameObject("Environment").AddComponent<Environment_GainPassive>();
+            environment.cardPrefab = (GameObject)Resources.Load("Cards_Original/Card_Original_12_T0_Recoil");
+            MapManager.instance.areaList[MapManager.instance.nowNode.groupIndex].environmentList.Add(environment);
+            environment.StartWork();
+            environment.StartWork_Transform();
+            Assert.Single(ConditionManager.instance.passiveInfoList_Player);
+            Assert.Single(ConditionManager.instance.passiveInfoList_Enemy);
+
+            MapManager.instance.Destroy_Stage();
+
+            Assert.Empty(ConditionManager.instance.passiveInfoList_Player);
+            Assert.Empty(ConditionManager.instance.passiveInfoList_Enemy);
+        }
+
         [Fact]
         public void SlotChosenForASlotSelectCardIsSaved()
         {
