@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI.Extensions.Examples;
 using Xunit;
 
 namespace Game.Tests
@@ -35,6 +36,29 @@ namespace Game.Tests
 
             Assert.True(cutScene == null);
             Assert.True(map.nodeList.Single(n => n.nodeNameEnum == NodeNameEnum.Node_2_Start).isAble);
+        }
+
+        // A line redrawn while no stretch runs, within the stretch time, reaches its end node as
+        // the map's own lines do.
+        [Fact]
+        public void LineDrawnWithoutAStretchReachesItsEndNode()
+        {
+            StartNewRun();
+            EnginePlayer.SetMouseButtonDown(0);
+            EnginePlayer.Frame();
+            EnginePlayer.SetMouseButtonUp(0);
+            EnginePlayer.RunSeconds(8);
+            MapManager map = MapManager.instance;
+            Map_Line drawn = map.lineList.First(l => l.isVisible);
+            Map_Line line = Object.Instantiate(Resources.Load("Prefabs/Line") as GameObject, map.lineFolder.transform).GetComponent<Map_Line>();
+            line.node_Start = drawn.node_Start;
+            line.node_End = drawn.node_End;
+            line.lineConnector.effectTime = 100;
+
+            line.SetTransform();
+            EnginePlayer.Frame();
+
+            Assert.Equal(drawn.lineRenderer.Points, line.lineRenderer.Points);
         }
 
         [Fact]

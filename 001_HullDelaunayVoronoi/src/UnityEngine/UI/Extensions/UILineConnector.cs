@@ -112,8 +112,8 @@ namespace UnityEngine.UI.Extensions
             // the stretch.
             startPos = c[0];
             endPos = c[1];
-            // tempArray refers to the same array as c, so writing tempArray[1] also changes c[1].
-            tempArray = c;
+            // tempArray is a copy of c, so writing tempArray[1] leaves c[1] at the end point.
+            tempArray = (Vector2[])c.Clone();
             // 기본 상태로 돌아갈때, [1]번만 바뀌어 있는 방식이면, [0] 번에 저장해놓은
             //값을 불러 올수 없어서, 여기서 [1] 값을 변경해서 저장하는 방식으로 구현함
             tempArray[1] = Vector2.Lerp(startPos, endPos, ratio);
